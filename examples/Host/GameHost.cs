@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Reflection;
+using System.Reflection.Emit;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -220,7 +221,7 @@ public static class GameHost
         Console.WriteLine(line);
         for (int i = 0; i < t.childCount; i++)
         {
-            if (t.GetChild(i).gameObject.activeSelf)
+            if (t.GetChild(i).gameObject.activeSelf && t.GetChild(i).localScale != Vector3.zero)
             {
                 ShowObject(t.GetChild(i), indent + "  ");
             }
@@ -242,10 +243,26 @@ public static class GameHost
         foreach (Type type in typeof(GameManager).Assembly.GetTypes())
         {
             string ns = type.Namespace ?? "";
-            if (type.TypeInitializer != null && !type.ContainsGenericParameters && !ns.StartsWith("UnityEngine") && !ns.StartsWith("Holoville")
-                && type.GetCustomAttribute<System.Runtime.CompilerServices.CompilerGeneratedAttribute>() == null)
+            if (type.ContainsGenericParameters || ns.StartsWith("UnityEngine") || ns.StartsWith("Holoville")
+                || type.GetCustomAttribute<System.Runtime.CompilerServices.CompilerGeneratedAttribute>() != null)
             {
-                type.TypeInitializer.Invoke(null, null);
+                continue;
+            }
+            foreach (FieldInfo field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+            {
+                if (!field.IsLiteral && !field.IsInitOnly)
+                {
+                    field.SetValue(null, field.FieldType.IsValueType ? Activator.CreateInstance(field.FieldType) : null);
+                }
+            }
+            if (type.TypeInitializer != null)
+            {
+                // the runtime runs a static constructor once; a call from IL runs it again
+                DynamicMethod rerun = new DynamicMethod("Rerun", null, Type.EmptyTypes, type.Module, true);
+                ILGenerator il = rerun.GetILGenerator();
+                il.Emit(OpCodes.Call, type.TypeInitializer);
+                il.Emit(OpCodes.Ret);
+                ((Action)rerun.CreateDelegate(typeof(Action)))();
             }
         }
         BuildScene();

@@ -34,11 +34,8 @@ namespace UnityEngine
         {
             Component c = original as Component;
             GameObject go = c != null ? c.gameObject : original as GameObject;
-            if (go == null || go.layoutFile == null)
-            {
-                throw new NotSupportedException("Instantiate: only objects built from a layout can be copied here (" + original.name + ")");
-            }
-            GameObject copy = Layout.Build(go.layoutNode, go.layoutFile, false, parent, go.name + "(Clone)");
+            if (go == null || go.layoutFile == null) throw new NotSupportedException("Instantiate: only objects built from a layout can be copied (" + original.name + ")");
+            GameObject copy = Layout.Copy(go, parent);
             return c == null ? (Object)copy : copy.components[go.components.IndexOf(c)];
         }
 
@@ -46,15 +43,13 @@ namespace UnityEngine
 
         public static void Destroy(Object obj, float delay)
         {
-            if (IsNull(obj)) return;
+            if (IsNull(obj) || obj is Transform) return;
             if (delay > 0f) { Engine.delayedDestroys.Add(new KeyValuePair<Object, double>(obj, Engine.now + delay)); return; }
             GameObject go = obj as GameObject;
-            if (go != null) { go.DestroyTree(); Engine.Remove(go); return; }
             Component c = obj as Component;
-            if (c == null) { obj.destroyed = true; return; }
-            if (c is Transform) return;
-            c.DestroyComponent();
-            c.gameObject.components.Remove(c);
+            if (go != null) { go.DestroyTree(); Engine.Remove(go); }
+            else if (c != null) { c.DestroyComponent(); c.gameObject.components.Remove(c); }
+            else obj.destroyed = true;
         }
 
         public static void DontDestroyOnLoad(Object target) { }
@@ -63,11 +58,7 @@ namespace UnityEngine
         {
             foreach (GameObject go in Engine.SceneObjects)
             {
-                if (!go.activeInHierarchy) continue;
-                foreach (Component c in go.components)
-                {
-                    if (c is T && !c.destroyed) return (T)(Object)c;
-                }
+                if (go.activeInHierarchy) foreach (Component c in go.components) if (c is T) return (T)(Object)c;
             }
             return null;
         }
@@ -77,14 +68,13 @@ namespace UnityEngine
     {
         private static long activationCounter;
         internal readonly List<Component> components = new List<Component>();
-        internal bool inScene;
-        internal bool wasActive;
+        internal bool inScene, wasActive;
         internal System.Text.Json.JsonElement layoutNode;
-        internal string layoutFile;
+        internal string layoutFile, layoutPath;
         private bool active = true;
         private readonly Transform trans;
 
-        /// <summary>Stand-in extra: stamped from a global counter each time the object becomes active in hierarchy.</summary>
+        /// <summary>Stand-in extra: a global counter value stamped each time the object becomes active in hierarchy.</summary>
         public long activeSince;
         public string tag = "Untagged";
         public int layer;
@@ -106,7 +96,6 @@ namespace UnityEngine
         public Transform transform { get { return trans; } }
         public bool activeSelf { get { return active; } }
         public bool activeInHierarchy { get { return inScene && active && !destroyed && ((object)trans.parent == null || trans.parent.go.activeInHierarchy); } }
-        internal void SetActiveFlag(bool value) { active = value; }
         public bool CompareTag(string t) { return tag == t; }
 
         public void SetActive(bool value)
@@ -117,21 +106,14 @@ namespace UnityEngine
             if (activeInHierarchy != before) { if (before) Deactivate(); else Activate(); }
         }
 
-        /// <summary>Awake/OnEnable on this object and its children, parents first.</summary>
+        /// <summary>Awake (once) then OnEnable per behaviour, this object before its children.</summary>
         internal void Activate()
         {
             if (wasActive || !activeInHierarchy) return;
             wasActive = true;
             activeSince = ++activationCounter;
-            foreach (Component c in components.ToArray())
-            {
-                MonoBehaviour b = c as MonoBehaviour;
-                if (b != null && wasActive) b.Wake();
-            }
-            foreach (Transform child in trans.children.ToArray())
-            {
-                if (wasActive) child.go.Activate();
-            }
+            foreach (Component c in components.ToArray()) if (c is MonoBehaviour && wasActive) ((MonoBehaviour)c).Wake();
+            foreach (Transform child in trans.children.ToArray()) if (wasActive) child.go.Activate();
         }
 
         internal void Deactivate()
@@ -141,7 +123,7 @@ namespace UnityEngine
             foreach (Component c in components.ToArray())
             {
                 MonoBehaviour b = c as MonoBehaviour;
-                if (b == null) continue;
+                if ((object)b == null) continue;
                 b.StopAllCoroutines();
                 if (b.enableCalled) { b.enableCalled = false; b.Message("OnDisable"); }
             }
@@ -163,18 +145,8 @@ namespace UnityEngine
             return default(T);
         }
 
-        public Component GetComponent(Type type)
-        {
-            foreach (Component c in components) if (type.IsInstanceOfType(c)) return c;
-            return null;
-        }
-
-        public T[] GetComponents<T>()
-        {
-            List<T> list = new List<T>();
-            foreach (Component c in components) if (c is T) list.Add((T)(object)c);
-            return list.ToArray();
-        }
+        public Component GetComponent(Type type) { return components.Find(c => type.IsInstanceOfType(c)); }
+        public T[] GetComponents<T>() { return components.FindAll(c => c is T).ConvertAll(c => (T)(object)c).ToArray(); }
 
         public T GetComponentInChildren<T>()
         {
@@ -182,25 +154,17 @@ namespace UnityEngine
             return all.Length > 0 ? all[0] : default(T);
         }
 
-        public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
-
-        public T[] GetComponentsInChildren<T>(bool includeInactive)
+        public T[] GetComponentsInChildren<T>(bool includeInactive = false)
         {
             List<T> list = new List<T>();
-            Collect(this, includeInactive, list);
+            if (includeInactive || activeInHierarchy) list.AddRange(GetComponents<T>());
+            foreach (Transform child in trans.children) list.AddRange(child.go.GetComponentsInChildren<T>(includeInactive));
             return list.ToArray();
-        }
-
-        private static void Collect<T>(GameObject go, bool includeInactive, List<T> list)
-        {
-            if (!includeInactive && !go.activeInHierarchy) return;
-            foreach (Component c in go.components) if (c is T) list.Add((T)(object)c);
-            foreach (Transform child in go.trans.children) Collect(child.go, includeInactive, list);
         }
 
         public T GetComponentInParent<T>()
         {
-            for (Transform t = trans; t != null; t = t.parent)
+            for (Transform t = trans; (object)t != null; t = t.parent)
             {
                 T c = t.go.GetComponent<T>();
                 if (c != null) return c;
@@ -216,7 +180,7 @@ namespace UnityEngine
             c.go = this;
             components.Add(c);
             MonoBehaviour b = c as MonoBehaviour;
-            if (b != null && inScene)
+            if ((object)b != null && inScene)
             {
                 Engine.behaviours.Add(b);
                 if (wasActive) b.Wake();
@@ -224,40 +188,19 @@ namespace UnityEngine
             return c;
         }
 
-        public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
-        public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
-        public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
-
         /// <summary>Calls the method (any visibility, on the type or a base) on every MonoBehaviour here that has it.</summary>
-        public void SendMessage(string methodName, object value, SendMessageOptions options)
+        public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
         {
             foreach (Component c in components.ToArray())
             {
-                MonoBehaviour b = c as MonoBehaviour;
-                if (b == null || b.destroyed) continue;
-                MethodInfo m = Engine.FindMethod(b.GetType(), methodName, -1);
-                if (m != null) Engine.Call(b, m, m.GetParameters().Length == 0 ? null : new object[] { value });
+                MethodInfo m = c is MonoBehaviour && !c.destroyed ? Engine.FindMethod(c.GetType(), methodName, -1) : null;
+                if (m != null) Engine.Call(c, m, m.GetParameters().Length == 0 ? null : new object[] { value });
             }
         }
 
-        public static GameObject Find(string name)
-        {
-            foreach (GameObject go in Engine.SceneObjects) if (go.name == name && go.activeInHierarchy) return go;
-            return null;
-        }
-
-        public static GameObject FindGameObjectWithTag(string tag)
-        {
-            foreach (GameObject go in Engine.SceneObjects) if (go.tag == tag && go.activeInHierarchy) return go;
-            return null;
-        }
-
-        public static GameObject[] FindGameObjectsWithTag(string tag)
-        {
-            List<GameObject> list = new List<GameObject>();
-            foreach (GameObject go in Engine.SceneObjects) if (go.tag == tag && go.activeInHierarchy) list.Add(go);
-            return list.ToArray();
-        }
+        public static GameObject Find(string name) { return Engine.SceneObjects.Find(go => go.name == name && go.activeInHierarchy); }
+        public static GameObject FindGameObjectWithTag(string tag) { return Engine.SceneObjects.Find(go => go.tag == tag && go.activeInHierarchy); }
+        public static GameObject[] FindGameObjectsWithTag(string tag) { return Engine.SceneObjects.FindAll(go => go.tag == tag && go.activeInHierarchy).ToArray(); }
     }
 
     public class Component : Object
@@ -273,12 +216,9 @@ namespace UnityEngine
         public Component GetComponent(Type type) { return go.GetComponent(type); }
         public T[] GetComponents<T>() { return go.GetComponents<T>(); }
         public T GetComponentInChildren<T>() { return go.GetComponentInChildren<T>(); }
-        public T[] GetComponentsInChildren<T>() { return go.GetComponentsInChildren<T>(false); }
-        public T[] GetComponentsInChildren<T>(bool includeInactive) { return go.GetComponentsInChildren<T>(includeInactive); }
+        public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return go.GetComponentsInChildren<T>(includeInactive); }
         public T GetComponentInParent<T>() { return go.GetComponentInParent<T>(); }
-        public void SendMessage(string methodName) { go.SendMessage(methodName); }
-        public void SendMessage(string methodName, object value) { go.SendMessage(methodName, value); }
-        public void SendMessage(string methodName, object value, SendMessageOptions options) { go.SendMessage(methodName, value, options); }
+        public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) { go.SendMessage(methodName, value, options); }
 
         internal virtual void DestroyComponent() { destroyed = true; }
     }
@@ -308,24 +248,30 @@ namespace UnityEngine
         internal Coroutine waitFor;
         internal bool done;
 
-        /// <summary>Runs until the next yield that waits; false once finished.</summary>
+        /// <summary>Runs to the next yield that waits: null (a frame), WaitForSeconds, a Coroutine; an IEnumerator runs nested.</summary>
         internal void Step()
         {
             steppedFrame = Engine.frameCount;
             while (!done)
             {
                 IEnumerator top = stack.Peek();
-                bool more;
+                bool more = false;
                 try { more = top.MoveNext(); }
-                catch (Exception e) { Engine.Report(owner.GetType().Name + "." + top.GetType().Name, e); done = true; return; }
-                if (!more) { stack.Pop(); if (stack.Count == 0) done = true; continue; }
+                catch (Exception e)
+                {
+                    string n = top.GetType().Name;
+                    Engine.Report(owner.GetType().Name + "." + (n.StartsWith("<") ? n.Substring(1, n.IndexOf('>') - 1) : n), e);
+                    done = true;
+                }
+                if (done) break;
+                if (!more) { stack.Pop(); done = stack.Count == 0; continue; }
                 object y = top.Current;
-                WaitForSeconds w = y as WaitForSeconds;
-                if (w != null) { waitUntil = Engine.now + w.seconds; return; }
-                if (y is Coroutine) { waitFor = (Coroutine)y; return; }
                 if (y is IEnumerator) { stack.Push((IEnumerator)y); continue; }
+                if (y is WaitForSeconds) waitUntil = Engine.now + ((WaitForSeconds)y).seconds;
+                waitFor = y as Coroutine;
                 return;
             }
+            Engine.coroutines.Remove(this);
         }
     }
 
@@ -333,11 +279,9 @@ namespace UnityEngine
     {
         internal bool awoken, enableCalled, started;
 
-        /// <summary>Awake (once) then OnEnable, when the object is active in hierarchy.</summary>
         internal void Wake()
         {
-            if (destroyed) return;
-            if (!awoken) { awoken = true; Message("Awake"); }
+            if (!awoken && !destroyed) { awoken = true; Message("Awake"); }
             if (enabled && !enableCalled && !destroyed && go.wasActive) { enableCalled = true; Message("OnEnable"); }
         }
 
@@ -349,9 +293,8 @@ namespace UnityEngine
 
         internal override void EnabledChanged()
         {
-            if (go == null || !go.wasActive || !awoken || destroyed) return;
-            if (enabled && !enableCalled) { enableCalled = true; Message("OnEnable"); }
-            else if (!enabled && enableCalled) { enableCalled = false; Message("OnDisable"); }
+            if ((object)go == null || !go.wasActive || !awoken || destroyed) return;
+            if (enabled != enableCalled) { enableCalled = enabled; Message(enabled ? "OnEnable" : "OnDisable"); }
         }
 
         internal override void DestroyComponent()
@@ -359,8 +302,8 @@ namespace UnityEngine
             if (destroyed) return;
             destroyed = true;
             StopAllCoroutines();
+            CancelInvoke();
             Engine.behaviours.Remove(this);
-            Engine.invokes.RemoveAll(i => i.owner == (object)this);
             if (enableCalled) { enableCalled = false; Message("OnDisable"); }
             if (awoken) Message("OnDestroy");
         }
@@ -393,15 +336,8 @@ namespace UnityEngine
             Engine.coroutines.Remove(routine);
         }
 
-        public void StopCoroutine(IEnumerator routine)
-        {
-            foreach (Coroutine co in Engine.coroutines.ToArray()) if (co.owner == this && co.stack.Contains(routine)) StopCoroutine(co);
-        }
-
-        public void StopAllCoroutines()
-        {
-            foreach (Coroutine co in Engine.coroutines.ToArray()) if (co.owner == (object)this) StopCoroutine(co);
-        }
+        public void StopCoroutine(IEnumerator routine) { Engine.coroutines.FindAll(co => co.owner == (object)this && co.stack.Contains(routine)).ForEach(StopCoroutine); }
+        public void StopAllCoroutines() { Engine.coroutines.FindAll(co => co.owner == (object)this).ForEach(StopCoroutine); }
     }
 
     /// <summary>Stand-in only: the frame loop and the host's hooks.</summary>
@@ -415,8 +351,7 @@ namespace UnityEngine
 
         internal static double now;
         internal static bool inFrame;
-        internal static long frameCount;
-        internal static long invokeOrder;
+        internal static long frameCount, invokeOrder;
         internal static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
         internal static readonly List<Invocation> invokes = new List<Invocation>();
         internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
@@ -424,7 +359,7 @@ namespace UnityEngine
         internal static readonly List<KeyValuePair<Object, double>> delayedDestroys = new List<KeyValuePair<Object, double>>();
         private static readonly Dictionary<Type, Dictionary<string, MethodInfo>> methods = new Dictionary<Type, Dictionary<string, MethodInfo>>();
 
-        /// <summary>Runs one frame of deltaTime seconds (unscaled).</summary>
+        /// <summary>Runs one frame of deltaTime (unscaled) seconds.</summary>
         public static void Frame(float deltaTime)
         {
             Time.unscaledDeltaTime = deltaTime;
@@ -436,33 +371,39 @@ namespace UnityEngine
             MonoBehaviour[] all = behaviours.ToArray();
             foreach (MonoBehaviour b in all)
             {
-                if (!b.started && Runs(b))
-                {
-                    b.started = true;
-                    IEnumerator routine = b.Message("Start") as IEnumerator;
-                    if (routine != null) b.StartCoroutine(routine);
-                }
+                if (b.started || !Runs(b)) continue;
+                b.started = true;
+                IEnumerator routine = b.Message("Start") as IEnumerator;
+                if (routine != null) b.StartCoroutine(routine);
             }
             Broadcast(all, "FixedUpdate");
             Broadcast(all, "Update");
-            RunInvokes();
+            List<Invocation> due = invokes.FindAll(i => i.due <= now);
+            due.Sort((a, b) => a.due != b.due ? a.due.CompareTo(b.due) : a.order.CompareTo(b.order));
+            foreach (Invocation i in due)
+            {
+                if (!invokes.Contains(i)) continue;
+                if (i.rate < 0) invokes.Remove(i);
+                else i.due = Math.Max(i.due + i.rate, now + 1e-6);
+                MethodInfo m = FindMethod(i.owner.GetType(), i.method, 0);
+                if (m != null) Call(i.owner, m, null);
+                else Report(i.owner.GetType().Name + "." + i.method, new MissingMethodException("Invoke: no method " + i.method));
+            }
             foreach (Coroutine co in coroutines.ToArray())
             {
                 if (co.done) continue;
-                if (co.owner.destroyed || !co.owner.gameObject.activeInHierarchy) { co.owner.StopCoroutine(co); continue; }
-                if (co.steppedFrame == frameCount || co.waitUntil > now || (co.waitFor != null && !co.waitFor.done)) continue;
-                co.waitFor = null;
-                co.Step();
-                if (co.done) coroutines.Remove(co);
+                if (co.owner.destroyed || !co.owner.gameObject.activeInHierarchy) co.owner.StopCoroutine(co);
+                else if (co.steppedFrame != frameCount && co.waitUntil <= now && (co.waitFor == null || co.waitFor.done)) co.Step();
             }
             Broadcast(all, "LateUpdate");
             Broadcast(all, "OnGUI");
-            foreach (KeyValuePair<Object, double> d in delayedDestroys.ToArray())
+            foreach (KeyValuePair<Object, double> d in delayedDestroys.FindAll(d => d.Value <= now))
             {
-                if (d.Value <= now) { delayedDestroys.Remove(d); Object.Destroy(d.Key); }
+                delayedDestroys.Remove(d);
+                Object.Destroy(d.Key);
             }
             inFrame = false;
-            foreach (GameObject go in removals.ToArray()) Remove(go);
+            removals.ForEach(Remove);
             removals.Clear();
             Input.EndFrame();
         }
@@ -474,27 +415,16 @@ namespace UnityEngine
             foreach (MonoBehaviour b in all) if (b.started && Runs(b)) b.Message(message);
         }
 
-        private static void RunInvokes()
+        internal static void Broadcast(string message)
         {
-            List<Invocation> due = invokes.FindAll(i => i.due <= now);
-            due.Sort((a, b) => a.due != b.due ? a.due.CompareTo(b.due) : a.order.CompareTo(b.order));
-            foreach (Invocation i in due)
-            {
-                if (!invokes.Contains(i)) continue;
-                if (i.rate < 0) invokes.Remove(i);
-                else i.due = Math.Max(i.due + i.rate, now + 1e-6);
-                MethodInfo m = FindMethod(i.owner.GetType(), i.method, 0);
-                if (m != null) Call(i.owner, m, null);
-                else Report(i.owner.GetType().Name + "." + i.method, new MissingMethodException("Trying to Invoke method: " + i.owner.GetType().Name + "." + i.method + " couldn't be called."));
-            }
+            foreach (MonoBehaviour b in behaviours.ToArray()) if (Runs(b)) b.Message(message);
         }
 
-        /// <summary>Removes a destroyed object and its children from the scene: at the end of the frame, or at once between frames.</summary>
+        /// <summary>A destroyed object leaves its parent and the scene at the end of the frame, or at once between frames.</summary>
         internal static void Remove(GameObject go)
         {
             if (inFrame) { removals.Add(go); return; }
-            Transform parent = go.transform.parent;
-            if ((object)parent != null) parent.children.Remove(go.transform);
+            if ((object)go.transform.parent != null) go.transform.parent.children.Remove(go.transform);
             Forget(go);
         }
 
@@ -504,7 +434,7 @@ namespace UnityEngine
             foreach (Transform child in go.transform.children) Forget(child.go);
         }
 
-        /// <summary>For tests: forgets the whole scene without callbacks, and resets time, input, prefs and errors.</summary>
+        /// <summary>For tests: forgets the scene without callbacks; time, input, prefs (re-read), quit and errors as at start.</summary>
         public static void Reset()
         {
             foreach (GameObject go in SceneObjects)
@@ -524,8 +454,7 @@ namespace UnityEngine
             Time.timeScale = 1f;
             Time.deltaTime = Time.unscaledDeltaTime = 0f;
             PlayerPrefs.Drop();
-            Application.quitting = false;
-            QuitRequested = false;
+            Application.quitting = QuitRequested = false;
             Errors.Clear();
         }
 
@@ -539,12 +468,7 @@ namespace UnityEngine
             }
         }
 
-        internal static void Broadcast(string message)
-        {
-            foreach (MonoBehaviour b in behaviours.ToArray()) if (Runs(b)) b.Message(message);
-        }
-
-        /// <summary>The method of that name on the type or its bases, most derived first; argc -1 takes 0 or 1 parameters.</summary>
+        /// <summary>The method of that name on the type or a base, most derived first; argc -1 takes 0 or 1 parameters.</summary>
         internal static MethodInfo FindMethod(Type type, string name, int argc)
         {
             Dictionary<string, MethodInfo> table;
@@ -554,21 +478,17 @@ namespace UnityEngine
             if (table.TryGetValue(key, out found)) return found;
             for (Type t = type; t != null && found == null; t = t.BaseType)
             {
-                foreach (MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                {
-                    int n = m.GetParameters().Length;
-                    if (m.Name == name && (n == argc || (argc < 0 && n <= 1))) { found = m; break; }
-                }
+                found = Array.Find(t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly),
+                    m => m.Name == name && (m.GetParameters().Length == argc || (argc < 0 && m.GetParameters().Length <= 1)));
             }
-            table[key] = found;
-            return found;
+            return table[key] = found;
         }
 
-        /// <summary>Calls a callback; an exception is printed and kept in Errors, and the frame goes on.</summary>
+        /// <summary>Runs a callback; an exception is printed and kept in Errors, and the frame goes on.</summary>
         internal static object Call(object target, MethodInfo m, object[] args)
         {
             try { return m.Invoke(target, BindingFlags.DoNotWrapExceptions, null, args, null); }
-            catch (Exception e) { Report((target != null ? target.GetType() : m.DeclaringType).Name + "." + m.Name, e); return null; }
+            catch (Exception e) { Report(target.GetType().Name + "." + m.Name, e); return null; }
         }
 
         internal static void Call(UnityEngine.Events.UnityAction action)
@@ -580,13 +500,12 @@ namespace UnityEngine
         internal static void Report(string where, Exception e)
         {
             string line = "[exception] " + where + ": " + e.Message;
-            string trace = e.StackTrace;
-            if (!string.IsNullOrEmpty(trace)) line += " " + trace.Split('\n')[0].Trim();
+            if (!string.IsNullOrEmpty(e.StackTrace)) line += " " + e.StackTrace.Split('\n')[0].Trim();
             Console.WriteLine(line);
             Errors.Add(line);
         }
 
-        /// <summary>Eases t (0..1) by a tween library's ease name (e.g. EaseOutCubic, easeInOutQuad, linear).</summary>
+        /// <summary>Eases t (0..1) by a tween library's ease name (EaseOutCubic, easeInOutQuad, linear…).</summary>
         internal static float Ease(string ease, float t)
         {
             string e = ease.ToLowerInvariant();
@@ -601,37 +520,27 @@ namespace UnityEngine
             else if (e.Contains("quad")) f = x => x * x;
             else return t;
             if (e.Contains("inout")) return t < 0.5f ? f(2 * t) / 2 : 1 - f(2 - 2 * t) / 2;
-            if (e.Contains("out")) return 1 - f(1 - t);
-            return f(t);
+            return e.Contains("out") ? 1 - f(1 - t) : f(t);
         }
     }
 
+    /// <summary>World position is the parents' positions plus the local one (their rotation and scale are left out).</summary>
     public class Transform : Component, IEnumerable
     {
         internal readonly List<Transform> children = new List<Transform>();
-        private Transform parentTransform;
-        public Vector3 localPosition;
-        public Vector3 localEulerAngles;
+        private Transform above;
+        public Vector3 localPosition, localEulerAngles;
         public Vector3 localScale = Vector3.one;
 
-        public Transform parent { get { return parentTransform; } set { SetParent(value, true); } }
-        public Transform root { get { return (object)parentTransform == null ? this : parentTransform.root; } }
+        public Transform parent { get { return above; } set { SetParent(value, true); } }
+        public Transform root { get { return (object)above == null ? this : above.root; } }
         public int childCount { get { return children.Count; } }
         public Transform GetChild(int index) { return children[index]; }
         public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
-
-        public Vector3 position
-        {
-            get { return (object)parentTransform == null ? localPosition : parentTransform.position + localPosition; }
-            set { localPosition = (object)parentTransform == null ? value : value - parentTransform.position; }
-        }
-
-        public Vector3 eulerAngles
-        {
-            get { return (object)parentTransform == null ? localEulerAngles : parentTransform.eulerAngles + localEulerAngles; }
-            set { localEulerAngles = (object)parentTransform == null ? value : value - parentTransform.eulerAngles; }
-        }
-
+        public Vector3 position { get { return localPosition + ParentPosition; } set { localPosition = value - ParentPosition; } }
+        private Vector3 ParentPosition { get { return (object)above == null ? Vector3.zero : above.position; } }
+        public Vector3 eulerAngles { get { return localEulerAngles + ParentAngles; } set { localEulerAngles = value - ParentAngles; } }
+        private Vector3 ParentAngles { get { return (object)above == null ? Vector3.zero : above.eulerAngles; } }
         public Quaternion rotation { get { return Quaternion.Euler(eulerAngles); } set { eulerAngles = value.eulerAngles; } }
         public Quaternion localRotation { get { return Quaternion.Euler(localEulerAngles); } set { localEulerAngles = value.eulerAngles; } }
 
@@ -639,7 +548,7 @@ namespace UnityEngine
         {
             get
             {
-                Vector3 s = (object)parentTransform == null ? Vector3.one : parentTransform.lossyScale;
+                Vector3 s = (object)above == null ? Vector3.one : above.lossyScale;
                 return new Vector3(s.x * localScale.x, s.y * localScale.y, s.z * localScale.z);
             }
         }
@@ -650,27 +559,26 @@ namespace UnityEngine
         {
             Vector3 pos = position, euler = eulerAngles;
             bool before = go.activeInHierarchy;
-            if ((object)parentTransform != null) parentTransform.children.Remove(this);
-            parentTransform = newParent;
-            if ((object)newParent != null) newParent.children.Add(this);
+            if ((object)above != null) above.children.Remove(this);
+            above = newParent;
+            if ((object)above != null) above.children.Add(this);
             if (worldPositionStays) { position = pos; eulerAngles = euler; }
             if (go.activeInHierarchy != before) { if (before) go.Deactivate(); else go.Activate(); }
         }
 
+        /// <summary>A descendant by names separated by '/'.</summary>
         public Transform Find(string path)
         {
             Transform t = this;
             foreach (string part in path.Split('/'))
             {
-                Transform next = null;
-                foreach (Transform child in t.children) if (child.name == part) { next = child; break; }
-                if ((object)next == null) return null;
-                t = next;
+                t = t.children.Find(c => c.name == part);
+                if ((object)t == null) return null;
             }
             return t;
         }
 
-        private List<Transform> Siblings { get { return (object)parentTransform != null ? parentTransform.children : new List<Transform> { this }; } }
+        private List<Transform> Siblings { get { return (object)above != null ? above.children : new List<Transform> { this }; } }
         public int GetSiblingIndex() { return Siblings.IndexOf(this); }
         public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
 
@@ -689,9 +597,8 @@ namespace UnityEngine
         {
             Vector3 d = worldPosition - position;
             if (d.sqrMagnitude < 1e-10f) return;
-            float yaw = (float)(Math.Atan2(d.x, d.z) * 180 / Math.PI);
             float pitch = (float)(-Math.Atan2(d.y, Math.Sqrt(d.x * d.x + d.z * d.z)) * 180 / Math.PI);
-            eulerAngles = new Vector3(pitch, yaw, 0f);
+            eulerAngles = new Vector3(pitch, (float)(Math.Atan2(d.x, d.z) * 180 / Math.PI), 0f);
         }
     }
 }

@@ -28,7 +28,7 @@ namespace UnityEngine
             string file = Path.Combine(AppContext.BaseDirectory, "Resources", path);
             if (type.IsAssignableFrom(typeof(GameObject)) && File.Exists(file + ".json"))
             {
-                found = Layout.Build(Layout.Parse(file + ".json"), path + ".json", true, null, null);
+                found = Layout.Load(path, file + ".json");
             }
             else if (type.IsAssignableFrom(typeof(TextAsset)))
             {
@@ -53,6 +53,9 @@ namespace UnityEngine
     /// </summary>
     internal static class Layout
     {
+        /// <summary>One build: its file, the new root, and for a copy of a part, that part's path and the original layout root.</summary>
+        private class Scope { public string file, basePath; public Transform root, origin; }
+
         private static readonly Dictionary<string, Type> types = new Dictionary<string, Type>();
 
         internal static JsonElement Parse(string file)
@@ -61,41 +64,60 @@ namespace UnityEngine
             return JsonDocument.Parse(File.ReadAllText(file), options).RootElement;
         }
 
+        /// <summary>A fresh copy of the layout part that the object came from; references outside the part keep to the originals.</summary>
+        internal static GameObject Copy(GameObject original, Transform parent)
+        {
+            Transform origin = original.transform;
+            if (original.layoutPath != "") foreach (string part in original.layoutPath.Split('/')) origin = (object)origin == null ? null : origin.parent;
+            return Build(original.layoutNode, new Scope { file = original.layoutFile, basePath = original.layoutPath, origin = origin }, false, parent, original.name + "(Clone)");
+        }
+
+        internal static GameObject Load(string path, string file)
+        {
+            return Build(Parse(file), new Scope { file = path + ".json", basePath = "" }, true, null, null);
+        }
+
         /// <summary>Makes every object and component, binds the members, then (for the scene) runs the activation pass.</summary>
-        internal static GameObject Build(JsonElement node, string file, bool template, Transform parent, string rename)
+        private static GameObject Build(JsonElement node, Scope scope, bool template, Transform parent, string rename)
         {
             List<KeyValuePair<Component, JsonElement>> bindings = new List<KeyValuePair<Component, JsonElement>>();
-            GameObject root = Make(node, file, !template, bindings, null);
+            GameObject root = Make(node, scope, scope.basePath, !template, bindings, null);
+            scope.root = root.transform;
             if (rename != null) root.name = rename;
-            foreach (KeyValuePair<Component, JsonElement> b in bindings) Bind(b.Key, b.Value, root.transform, file);
+            foreach (KeyValuePair<Component, JsonElement> b in bindings) Bind(b.Key, b.Value, scope);
             if (parent != null) root.transform.SetParent(parent, false);
             if (!template) root.Activate();
             return root;
         }
 
-        private static GameObject Make(JsonElement node, string file, bool scene, List<KeyValuePair<Component, JsonElement>> bindings, Transform parent)
+        private static GameObject Make(JsonElement node, Scope scope, string path, bool scene, List<KeyValuePair<Component, JsonElement>> bindings, Transform parent)
         {
             JsonElement v;
             GameObject go = new GameObject(node.TryGetProperty("name", out v) ? v.GetString() : "GameObject", scene);
             go.layoutNode = node;
-            go.layoutFile = file;
+            go.layoutFile = scope.file;
+            go.layoutPath = path;
             if (parent != null) go.transform.SetParent(parent, false);
             if (node.TryGetProperty("tag", out v)) go.tag = v.GetString();
             if (node.TryGetProperty("layer", out v)) go.layer = v.ValueKind == JsonValueKind.Number ? v.GetInt32() : LayerMask.NameToLayer(v.GetString());
-            if (node.TryGetProperty("position", out v)) go.transform.position = (Vector3)Convert(v, typeof(Vector3), null, file);
-            if (node.TryGetProperty("localPosition", out v)) go.transform.localPosition = (Vector3)Convert(v, typeof(Vector3), null, file);
-            if (node.TryGetProperty("localScale", out v)) go.transform.localScale = (Vector3)Convert(v, typeof(Vector3), null, file);
-            if (node.TryGetProperty("localEulerAngles", out v)) go.transform.localEulerAngles = (Vector3)Convert(v, typeof(Vector3), null, file);
+            if (node.TryGetProperty("position", out v)) go.transform.position = (Vector3)Convert(v, typeof(Vector3), scope);
+            if (node.TryGetProperty("localPosition", out v)) go.transform.localPosition = (Vector3)Convert(v, typeof(Vector3), scope);
+            if (node.TryGetProperty("localScale", out v)) go.transform.localScale = (Vector3)Convert(v, typeof(Vector3), scope);
+            if (node.TryGetProperty("localEulerAngles", out v)) go.transform.localEulerAngles = (Vector3)Convert(v, typeof(Vector3), scope);
             if (node.TryGetProperty("components", out v))
             {
                 foreach (JsonElement c in v.EnumerateArray())
                 {
-                    bindings.Add(new KeyValuePair<Component, JsonElement>(go.AddComponent(FindType(c.GetProperty("type").GetString(), file)), c));
+                    bindings.Add(new KeyValuePair<Component, JsonElement>(go.AddComponent(FindType(c.GetProperty("type").GetString(), scope.file)), c));
                 }
             }
             if (node.TryGetProperty("children", out v))
             {
-                foreach (JsonElement child in v.EnumerateArray()) Make(child, file, scene, bindings, go.transform);
+                foreach (JsonElement child in v.EnumerateArray())
+                {
+                    string name = child.TryGetProperty("name", out v) ? v.GetString() : "GameObject";
+                    Make(child, scope, path == "" ? name : path + "/" + name, scene, bindings, go.transform);
+                }
             }
             if (node.TryGetProperty("active", out v) && v.ValueKind == JsonValueKind.False) go.SetActive(false);
             return go;
@@ -119,7 +141,7 @@ namespace UnityEngine
             throw new InvalidOperationException("Layout " + file + ": unknown component type " + name);
         }
 
-        private static void Bind(Component c, JsonElement node, Transform root, string file)
+        private static void Bind(Component c, JsonElement node, Scope scope)
         {
             foreach (JsonProperty p in node.EnumerateObject())
             {
@@ -133,7 +155,7 @@ namespace UnityEngine
                     property = field == null ? t.GetProperty(p.Name, flags) : null;
                     if (property != null && !property.CanWrite && !typeof(UnityEvent).IsAssignableFrom(property.PropertyType)) property = null;
                 }
-                if (field == null && property == null) throw new InvalidOperationException("Layout " + file + ": " + c.GetType().Name + " has no member " + p.Name);
+                if (field == null && property == null) throw new InvalidOperationException("Layout " + scope.file + ": " + c.GetType().Name + " has no member " + p.Name);
                 Type type = field != null ? field.FieldType : property.PropertyType;
                 if (typeof(UnityEvent).IsAssignableFrom(type))
                 {
@@ -141,20 +163,30 @@ namespace UnityEngine
                     foreach (JsonElement target in p.Value.EnumerateArray()) e.AddPersistentListener(c, target.GetString());
                     continue;
                 }
-                object value = Convert(p.Value, type, root, file);
+                object value = Convert(p.Value, type, scope);
                 if (field != null) field.SetValue(c, value);
                 else property.SetValue(c, value);
             }
         }
 
-        private static object Convert(JsonElement v, Type t, Transform root, string file)
+        /// <summary>The object at a path from the layout's root: in the new copy when inside the copied part, else the original.</summary>
+        private static Transform Find(string path, Scope scope)
+        {
+            string b = scope.basePath;
+            if (path == b) return scope.root;
+            if (b == "" || path.StartsWith(b + "/")) return scope.root.Find(path.Substring(b == "" ? 0 : b.Length + 1));
+            if ((object)scope.origin == null) return null;
+            return path == "" ? scope.origin : scope.origin.Find(path);
+        }
+
+        private static object Convert(JsonElement v, Type t, Scope scope)
         {
             if (v.ValueKind == JsonValueKind.Null) return null;
             if (t.IsArray || (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)))
             {
                 Type item = t.IsArray ? t.GetElementType() : t.GetGenericArguments()[0];
                 IList list = (IList)Activator.CreateInstance(typeof(List<>).MakeGenericType(item));
-                foreach (JsonElement e in v.EnumerateArray()) list.Add(Convert(e, item, root, file));
+                foreach (JsonElement e in v.EnumerateArray()) list.Add(Convert(e, item, scope));
                 if (!t.IsArray) return list;
                 Array array = Array.CreateInstance(item, list.Count);
                 list.CopyTo(array, 0);
@@ -171,10 +203,10 @@ namespace UnityEngine
                 else if (t.IsEnum) return Enum.Parse(t, s, true);
                 else if (t == typeof(GameObject) || typeof(Component).IsAssignableFrom(t))
                 {
-                    Transform found = s == "" ? root : root.Find(s);
+                    Transform found = Find(s, scope);
                     asset = found == null ? null : t == typeof(GameObject) ? (Object)found.gameObject : found.GetComponent(t);
                 }
-                if (asset == null || !t.IsInstanceOfType(asset)) throw new InvalidOperationException("Layout " + file + ": no " + t.Name + " at \"" + s + "\"");
+                if (asset == null || !t.IsInstanceOfType(asset)) throw new InvalidOperationException("Layout " + scope.file + ": no " + t.Name + " at \"" + s + "\"");
                 return asset;
             }
             if (t == typeof(Vector3) || t == typeof(Color))
@@ -187,7 +219,7 @@ namespace UnityEngine
             if (t.IsEnum) return Enum.ToObject(t, v.GetInt32());
             if (t == typeof(bool)) return v.GetBoolean();
             if (v.ValueKind == JsonValueKind.Number) return System.Convert.ChangeType(v.GetDouble(), t, CultureInfo.InvariantCulture);
-            throw new InvalidOperationException("Layout " + file + ": can't make a " + t.Name + " of " + v.GetRawText());
+            throw new InvalidOperationException("Layout " + scope.file + ": can't make a " + t.Name + " of " + v.GetRawText());
         }
     }
 }

@@ -6,6 +6,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Text;
+using System.Text.Json;
 
 namespace UnityEngine
 {
@@ -93,7 +94,7 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>Kept in PlayerPrefs.txt in the working folder, one "type TAB key TAB value" line each (escaped).</summary>
+    /// <summary>Kept in PlayerPrefs.txt in the working folder: a line "i|f|s TAB "key" TAB "value"" each (JSON strings).</summary>
     public static class PlayerPrefs
     {
         private static Dictionary<string, object> data;
@@ -106,15 +107,11 @@ namespace UnityEngine
                 if (data != null) return data;
                 path = Path.GetFullPath("PlayerPrefs.txt");
                 data = new Dictionary<string, object>();
-                if (!File.Exists(path)) return data;
-                foreach (string line in File.ReadAllLines(path))
+                foreach (string line in File.Exists(path) ? File.ReadAllLines(path) : new string[0])
                 {
                     string[] f = line.Split('\t');
-                    if (f.Length != 3) continue;
-                    string key = Unescape(f[1]), value = Unescape(f[2]);
-                    if (f[0] == "i") data[key] = int.Parse(value, CultureInfo.InvariantCulture);
-                    else if (f[0] == "f") data[key] = float.Parse(value, CultureInfo.InvariantCulture);
-                    else data[key] = value;
+                    string value = JsonSerializer.Deserialize<string>(f[2]);
+                    data[JsonSerializer.Deserialize<string>(f[1])] = f[0] == "i" ? int.Parse(value) : f[0] == "f" ? float.Parse(value, CultureInfo.InvariantCulture) : (object)value;
                 }
                 return data;
             }
@@ -142,33 +139,14 @@ namespace UnityEngine
             StringBuilder sb = new StringBuilder();
             foreach (KeyValuePair<string, object> kv in data)
             {
-                string type = kv.Value is int ? "i" : kv.Value is float ? "f" : "s";
-                string value = kv.Value is float ? ((float)kv.Value).ToString("R", CultureInfo.InvariantCulture) : Convert.ToString(kv.Value, CultureInfo.InvariantCulture);
-                sb.Append(type).Append('\t').Append(Escape(kv.Key)).Append('\t').Append(Escape(value)).Append('\n');
+                string value = kv.Value is float ? ((float)kv.Value).ToString("R", CultureInfo.InvariantCulture) : kv.Value.ToString();
+                sb.Append(kv.Value is int ? "i" : kv.Value is float ? "f" : "s").Append('\t').Append(JsonSerializer.Serialize(kv.Key)).Append('\t').Append(JsonSerializer.Serialize(value)).Append('\n');
             }
             File.WriteAllText(path, sb.ToString());
         }
 
         /// <summary>For Engine.Reset: the file is read again on next use.</summary>
-        internal static void Drop() { data = null; path = null; }
-
-        private static string Escape(string s) { return s.Replace("\\", "\\\\").Replace("\t", "\\t").Replace("\n", "\\n").Replace("\r", "\\r"); }
-
-        private static string Unescape(string s)
-        {
-            StringBuilder sb = new StringBuilder();
-            for (int i = 0; i < s.Length; i++)
-            {
-                char c = s[i];
-                if (c == '\\' && i + 1 < s.Length)
-                {
-                    char n = s[++i];
-                    c = n == 't' ? '\t' : n == 'n' ? '\n' : n == 'r' ? '\r' : n;
-                }
-                sb.Append(c);
-            }
-            return sb.ToString();
-        }
+        internal static void Drop() { data = null; }
     }
 
     public static class Debug
