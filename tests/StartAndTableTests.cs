@@ -7,8 +7,9 @@ public class StartAndTableTests : GameTest
     [Fact]
     public void FirstStartLoadsTheViewsAndGivesTheStartingCoins()
     {
-        Run("wait 5");
-        Assert.Equal("100%", TextOf("sliderbg/num") ?? "100%");
+        Run("wait 2");
+        Assert.Matches(@"^[1-9]\d%$", TextOf("sliderbg/num"));
+        Run("wait 3");
         Assert.NotNull(Find("_Canvas_Loading/start_Btn"));
         Assert.NotNull(Find("_Canvas_Panel"));
         Assert.NotNull(Find("_canvas_BG"));
