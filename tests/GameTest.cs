@@ -1,5 +1,8 @@
 using System;
 using System.IO;
+using System.Reflection;
+using System.Reflection.Emit;
+using System.Runtime.CompilerServices;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -22,10 +25,39 @@ public abstract class GameTest : IDisposable
         NewStart();
     }
 
-    /// <summary>Starts the program again: the scene built anew, the saved state read back.</summary>
+    /// <summary>
+    /// Starts the program again, as a new process would: the engine emptied, every static of the
+    /// game's own classes as at load, the scene built anew and the saved state read back.
+    /// </summary>
     protected void NewStart()
     {
-        GameHost.Restart();
+        Engine.Reset();
+        foreach (Type type in typeof(GameManager).Assembly.GetTypes())
+        {
+            string ns = type.Namespace ?? "";
+            if (type.ContainsGenericParameters || ns.StartsWith("UnityEngine") || ns.StartsWith("Holoville")
+                || type.GetCustomAttribute<CompilerGeneratedAttribute>() != null)
+            {
+                continue;
+            }
+            foreach (FieldInfo field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+            {
+                if (!field.IsLiteral && !field.IsInitOnly)
+                {
+                    field.SetValue(null, field.FieldType.IsValueType ? Activator.CreateInstance(field.FieldType) : null);
+                }
+            }
+            if (type.TypeInitializer != null)
+            {
+                // the runtime runs a static constructor once; a call from IL runs it again
+                DynamicMethod rerun = new DynamicMethod("Rerun", null, Type.EmptyTypes, type.Module, true);
+                ILGenerator il = rerun.GetILGenerator();
+                il.Emit(OpCodes.Call, type.TypeInitializer);
+                il.Emit(OpCodes.Ret);
+                ((Action)rerun.CreateDelegate(typeof(Action)))();
+            }
+        }
+        GameHost.BuildScene();
         UnityEngine.Random.InitState(7);
     }
 

@@ -3,9 +3,6 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
-using System.IO;
-using System.Reflection;
-using System.Reflection.Emit;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -231,40 +228,5 @@ public static class GameHost
     private static string PathOf(Transform t)
     {
         return t.parent == null ? t.name : PathOf(t.parent) + "/" + t.name;
-    }
-
-    /// <summary>
-    /// For tests: a new game in this process, as a new start of the program: the engine emptied
-    /// and every static of the game's own classes set as at load.
-    /// </summary>
-    public static void Restart()
-    {
-        Engine.Reset();
-        foreach (Type type in typeof(GameManager).Assembly.GetTypes())
-        {
-            string ns = type.Namespace ?? "";
-            if (type.ContainsGenericParameters || ns.StartsWith("UnityEngine") || ns.StartsWith("Holoville")
-                || type.GetCustomAttribute<System.Runtime.CompilerServices.CompilerGeneratedAttribute>() != null)
-            {
-                continue;
-            }
-            foreach (FieldInfo field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-            {
-                if (!field.IsLiteral && !field.IsInitOnly)
-                {
-                    field.SetValue(null, field.FieldType.IsValueType ? Activator.CreateInstance(field.FieldType) : null);
-                }
-            }
-            if (type.TypeInitializer != null)
-            {
-                // the runtime runs a static constructor once; a call from IL runs it again
-                DynamicMethod rerun = new DynamicMethod("Rerun", null, Type.EmptyTypes, type.Module, true);
-                ILGenerator il = rerun.GetILGenerator();
-                il.Emit(OpCodes.Call, type.TypeInitializer);
-                il.Emit(OpCodes.Ret);
-                ((Action)rerun.CreateDelegate(typeof(Action)))();
-            }
-        }
-        BuildScene();
     }
 }
