@@ -112,7 +112,14 @@ public class ExchangeAward : MonoBehaviour
     /// <summary>Shows the coins a lost coin still paid, floating up from the main view.</summary>
     public void SetGoldNumber(int number)
     {
-        ShowHint(number);
+        if (Canvas_GameUI.Instance == null)
+        {
+            return;
+        }
+        GameObject hint = (GameObject)Instantiate(Resources.Load<GameObject>("Prefabs/CoinHint"));
+        hint.transform.SetParent(Canvas_GameUI.Instance.transform, false);
+        hint.GetComponent<AutoHide>().Initialize(number);
+        hint.GetComponent<AutoHide>().IsMove = true;
     }
 
     public void ShowSlotEffect()
@@ -145,17 +152,5 @@ public class ExchangeAward : MonoBehaviour
         mThankYouReward = (GameObject)Instantiate(Resources.Load<GameObject>("Prefabs/" + ObjectName._ThankYouReward));
         mThankYouReward.transform.SetParent(Canvas_GameUI.Instance.transform, false);
         mThankYouReward.GetComponent<GainThankYouReward>().Type = Random.Range(1, 3);
-    }
-
-    private void ShowHint(int count)
-    {
-        if (Canvas_GameUI.Instance == null)
-        {
-            return;
-        }
-        GameObject hint = (GameObject)Instantiate(Resources.Load<GameObject>("Prefabs/CoinHint"));
-        hint.transform.SetParent(Canvas_GameUI.Instance.transform, false);
-        hint.GetComponent<AutoHide>().Initialize(count);
-        hint.GetComponent<AutoHide>().IsMove = true;
     }
 }

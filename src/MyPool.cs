@@ -14,6 +14,7 @@ public static class MyPool
 
     private static Dictionary<string, List<GameObject>> mPool = new Dictionary<string, List<GameObject>>();
 
+    /// <summary>Hands listener an object of that name; type tells the caller's kind of request and is not told apart here.</summary>
     public static void GetObject(string name, IGetAssetListener listener, int type = 0)
     {
         GameObject go = null;

@@ -115,18 +115,18 @@ public class ModeAndCollectionTests : GameTest
         PlayerPrefs.SetInt("level", 2);
         PlayerPrefs.SetInt("turntableCount", 1);
         StartPlay();
+        SettingsManager.TurntableInfoList.ForEach(t => t.weight = t.itemID == 1005 ? 1 : 0);
         Run("click newslots_Btn", "wait 0.1", "click button_Roll", "wait 5");
         Assert.Null(Find("go_Reward"));
         Assert.Equal("0", TextOf("text_Turntable"));
         Run("wait 1.1");
-        TurntableInfo prize = SettingsManager.TurntableInfoList.Find(t => TextOf("text_RewardName").EndsWith(" X " + t.itemCount) && Find("image_Reward").GetComponent<UnityEngine.UI.Image>().sprite.name == "UI/Item/" + GameLogic.Instance.GetItemImageNameByID(t.itemID));
-        Assert.NotNull(prize);
-        float angle = Find("image_Turntable").transform.localEulerAngles.z + 360 * 9;
-        Assert.InRange(angle, prize.minPos, prize.maxPos);
+        Assert.Equal("Ruby X 1", TextOf("text_RewardName"));
+        Assert.Equal("UI/Item/Item_Ruby", Find("image_Reward").GetComponent<UnityEngine.UI.Image>().sprite.name);
+        Assert.InRange(Find("image_Turntable").transform.localEulerAngles.z + 360 * 9, 225, 270);
 
         Run("click button_CloseReward");
         Assert.Null(Find("go_Reward"));
-        Assert.True(StaticData.currentTotalCoins > 200 || StaticData.currentTotalMagicCoin > 200 || StaticData.boardCount + StaticData.movePanelCount + StaticData.basketCount > 0 || GameLogic.Instance.GetCollectionItemCount(prize.itemID) == 1);
+        Assert.Equal(1, GameLogic.Instance.GetCollectionItemCount(1005));
 
         Run("click button_Roll");
         Assert.NotNull(Find("_Canvas_NewSlots/go_Tips"));
