@@ -128,6 +128,16 @@ public class ModeAndCollectionTests : GameTest
         Assert.Null(Find("go_Reward"));
         Assert.Equal(1, GameLogic.Instance.GetCollectionItemCount(1005));
 
+        StaticData.turntableCount = 3;
+        foreach (int itemID in new int[] { 1, 6, 8 })
+        {
+            SettingsManager.TurntableInfoList.ForEach(t => t.weight = t.itemID == itemID ? 1 : 0);
+            Run("click button_Roll", "wait 6.1", "click button_CloseReward");
+        }
+        Assert.Equal(220, StaticData.currentTotalCoins);
+        Assert.Equal(205, StaticData.currentTotalMagicCoin);
+        Assert.Equal(1, StaticData.boardCount);
+
         Run("click button_Roll");
         Assert.NotNull(Find("_Canvas_NewSlots/go_Tips"));
         Run("click button_CloseTips", "click _Canvas_NewSlots/button_Close");
