@@ -206,8 +206,7 @@ public class GameLogic : MonoBehaviourSingleton<GameLogic>
         }
         foreach (int itemID in GetCollectionInfoByID(collectionID).items)
         {
-            mCollectionItemCount[itemID] = GetCollectionItemCount(itemID) - 1;
-            PlayerPrefs.SetInt("CollectionItem_" + itemID, mCollectionItemCount[itemID]);
+            SaveCollectionItemCount(itemID, GetCollectionItemCount(itemID) - 1);
         }
         mCollectionLevel[collectionID] = GetCollectionLevel(collectionID) + 1;
         PlayerPrefs.SetInt("CollectionLevel_" + collectionID, mCollectionLevel[collectionID]);
@@ -217,9 +216,14 @@ public class GameLogic : MonoBehaviourSingleton<GameLogic>
 
     private void SetCollectionItemCount(int itemID, int count)
     {
+        SaveCollectionItemCount(itemID, count);
+        RefreshCollection();
+    }
+
+    private void SaveCollectionItemCount(int itemID, int count)
+    {
         mCollectionItemCount[itemID] = count;
         PlayerPrefs.SetInt("CollectionItem_" + itemID, count);
-        RefreshCollection();
     }
 
     private void RefreshCollection()

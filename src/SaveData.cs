@@ -17,7 +17,7 @@ public class SaveData
     }
 
     /// <summary>Tags of what lies on the table and is saved with it.</summary>
-    private static readonly string[] TableTags = { "gold", "magicCoin", "Cake", "Item", "meteorolite", "Inhale", "Pebble", "Collection" };
+    public static readonly string[] TableTags = { "gold", "magicCoin", "Cake", "Item", "meteorolite", "Inhale", "Pebble", "Collection" };
 
     public int getData(string key)
     {

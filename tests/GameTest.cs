@@ -79,7 +79,7 @@ public abstract class GameTest : IDisposable
     {
         foreach (GameObject go in Engine.SceneObjects)
         {
-            if (go.activeInHierarchy && ("/" + PathOf(go.transform)).EndsWith("/" + path))
+            if (go.activeInHierarchy && ("/" + GameHost.PathOf(go.transform)).EndsWith("/" + path))
             {
                 return go;
             }
@@ -97,11 +97,6 @@ public abstract class GameTest : IDisposable
     {
         GameObject go = Find(path);
         return go != null && go.GetComponent<Button>().interactable;
-    }
-
-    private static string PathOf(Transform t)
-    {
-        return t.parent == null ? t.name : PathOf(t.parent) + "/" + t.name;
     }
 
     /// <summary>Coins and props lying on the table, as the host's physics sees them.</summary>

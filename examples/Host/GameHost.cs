@@ -10,8 +10,6 @@ public static class GameHost
 {
     public const float FrameTime = 1f / 60f;
 
-    private static readonly string[] TableTags = { "gold", "magicCoin", "Cake", "Item", "meteorolite", "Inhale", "Pebble", "Collection" };
-
     public static GameObject BasketTrigger;
     public static GameObject EdgeTrigger;
 
@@ -96,7 +94,7 @@ public static class GameHost
                 Fall(BasketTrigger, "falls into the basket", ObjectName.CoinTag, ObjectName.MagicCoinTag);
                 break;
             case "edge":
-                Fall(EdgeTrigger, "falls off the edge", TableTags);
+                Fall(EdgeTrigger, "falls off the edge", SaveData.TableTags);
                 break;
             case "back":
                 Input.SimulateKeyDown(KeyCode.Escape);
@@ -225,7 +223,8 @@ public static class GameHost
         }
     }
 
-    private static string PathOf(Transform t)
+    /// <summary>The object's path from its root, as `click` matches it.</summary>
+    public static string PathOf(Transform t)
     {
         return t.parent == null ? t.name : PathOf(t.parent) + "/" + t.name;
     }
