@@ -25,6 +25,10 @@ public class Canvas_BG : BaseUI
         showStars(StaticData.ChouJiangCount);
         showCreateCD();
         showLevels();
+        if (GradeControl.instance != null)
+        {
+            GradeControl.instance.NewGetMaxExperience(StaticData.myPlayer.level);
+        }
     }
 
     public void showStars(int count)

@@ -64,6 +64,11 @@ public class Canvas_ChouJiang : BaseUI
     /// <summary>Shows the result on the reels and queues its prize; the next award may play.</summary>
     private void EndSlot()
     {
+        // a bonus that is not ready is no luck
+        if ((Results[mResult] == 50 && !StaticData.isS_award_cd) || (Results[mResult] == 100 && !StaticData.isB_award_cd))
+        {
+            mResult = 0;
+        }
         for (int i = 0; i < text_Reels.Length; i++)
         {
             // no prize: the reels stop on symbols that differ
@@ -73,7 +78,7 @@ public class Canvas_ChouJiang : BaseUI
         if (result > 0)
         {
             StaticData.getMoreGoldQueue.Enqueue(result);
-            text_Result.text = result >= 50 ? (result == 50 ? "Small bonus!" : "Big bonus!") : "+" + result + " coins";
+            text_Result.text = result >= 50 ? (result == 50 ? "Small bonus!" : "Big bonus!") : "Coin prize!";
         }
         else if (result < 0)
         {

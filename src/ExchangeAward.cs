@@ -135,6 +135,17 @@ public class ExchangeAward : MonoBehaviour
             return;
         }
         StaticData.shakePowerGauge -= StaticData.shakePowerGaugeLimit;
+        foreach (string tag in SaveData.TableTags)
+        {
+            foreach (GameObject go in GameObject.FindGameObjectsWithTag(tag))
+            {
+                Rigidbody rb = go.GetComponent<Rigidbody>();
+                if (rb != null && !rb.isKinematic)
+                {
+                    rb.AddForce(new Vector3(Random.Range(-1f, 1f), Random.Range(0.5f, 1f), Random.Range(-1f, 1f)));
+                }
+            }
+        }
         if (PlayerPrefs.GetInt("shake") == 1)
         {
             Handheld.Vibrate();

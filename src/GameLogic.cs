@@ -48,9 +48,12 @@ public class GameLogic : MonoBehaviourSingleton<GameLogic>
     private Dictionary<int, int> mCollectionLevel = new Dictionary<int, int>();
 
     #region mode
+    private DoubleType mCurDoubleType = DoubleType.Normal;
+
+    /// <summary>The mode lasts while the game runs; a start is in Normal mode.</summary>
     public DoubleType CurDoubleType
     {
-        get { return (DoubleType)PlayerPrefs.GetInt("DoubleType", (int)DoubleType.Normal); }
+        get { return mCurDoubleType; }
     }
 
     public ChangeDoubleError CheckChangeDouble(DoubleType type)
@@ -84,7 +87,7 @@ public class GameLogic : MonoBehaviourSingleton<GameLogic>
 
     public void ChangeDouble(DoubleType type)
     {
-        PlayerPrefs.SetInt("DoubleType", (int)type);
+        mCurDoubleType = type;
     }
     #endregion
 

@@ -52,10 +52,15 @@ public class SaveData
     }
 
     /// <summary>
-    /// Saves every object lying on the table (active, its collider on, moved by physics).
+    /// Saves every object lying on the table (active, its collider on, moved by physics);
+    /// nothing until the saved table has been put back.
     /// </summary>
     public void PlayerPrefsSavePos()
     {
+        if (!StaticData.isCanCreateObject)
+        {
+            return;
+        }
         StringBuilder sb = new StringBuilder();
         foreach (string tag in TableTags)
         {

@@ -30,6 +30,19 @@ public class ModeAndCollectionTests : GameTest
     }
 
     [Fact]
+    public void ARestartIsInNormalMode()
+    {
+        StartPlay();
+        GameLogic.Instance.ChangeDouble(DoubleType.Double_1);
+        Run("quit");
+        NewStart();
+        StartPlay();
+        Assert.Equal(DoubleType.Normal, GameLogic.Instance.CurDoubleType);
+        Run("tap 360 640");
+        Assert.Equal(199, StaticData.currentTotalCoins);
+    }
+
+    [Fact]
     public void TheModeCheckSaysWhatFallsShort()
     {
         StartPlay();

@@ -124,11 +124,18 @@ public class PlayTests : GameTest
     }
 
     [Fact]
+    public void TheNextLevelsRewardShowsFromTheStart()
+    {
+        StartPlay();
+        Assert.Equal("UI/Item/Item_Turntable", Find("image_NextReward").GetComponent<UnityEngine.UI.Image>().sprite.name);
+    }
+
+    [Fact]
     public void ExperienceRaisesTheLevelGivesItsRewardAndOpensTheWall()
     {
         PlayerPrefs.SetInt("currentExperience", 18);
-        PlayerPrefs.SetInt("DoubleType", (int)DoubleType.Double_3);
         StartPlay();
+        GameLogic.Instance.ChangeDouble(DoubleType.Double_3);
         Run("basket");
         Assert.Equal(2, StaticData.myPlayer.level);
         Assert.Equal(3, StaticData.myPlayer.currentExperience);

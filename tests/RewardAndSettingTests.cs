@@ -126,6 +126,7 @@ public class RewardAndSettingTests : GameTest
         Assert.Equal(11f / 30f, Find("shakeExp").GetComponent<UnityEngine.UI.Image>().fillAmount, 3);
         Run("click shakePlatform_Btn");
         Assert.Equal(1, StaticData.shakePowerGauge);
+        Assert.All(GameObject.FindGameObjectsWithTag("gold"), coin => Assert.NotEqual(Vector3.zero, coin.GetComponent<Rigidbody>().velocity));
         Assert.False(CanPress("shakePlatform_Btn"));
         Assert.Equal(1, PlayerPrefs.GetInt("Mission_Shake"));
     }

@@ -51,6 +51,27 @@ public class SlotTests : GameTest
     }
 
     [Fact]
+    public void ABonusLandsOnlyWhenReadyAndACoinPrizeNamesNoAmount()
+    {
+        StartPlay();
+        Basket.Instance.enabled = false;
+        System.Reflection.FieldInfo drawn = typeof(Canvas_ChouJiang).GetField("mResult", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+        foreach (int index in new[] { 5, 6, 3 })
+        {
+            Canvas_ChouJiang.Instance.StartSlot();
+            drawn.SetValue(Canvas_ChouJiang.Instance, index);
+            Run("wait 2.1");
+            Assert.Equal(index == 3 ? "Coin prize!" : "No luck", TextOf("text_Result"));
+        }
+        Assert.Equal(10, StaticData.getMoreGoldQueue.Dequeue());
+        StaticData.isB_award_cd = true;
+        Canvas_ChouJiang.Instance.StartSlot();
+        drawn.SetValue(Canvas_ChouJiang.Instance, 6);
+        Run("wait 2.1");
+        Assert.Equal("Big bonus!", TextOf("text_Result"));
+    }
+
+    [Fact]
     public void TheBonusesPayOnlyWhenReadyAndThenWaitAgain()
     {
         StartPlay();

@@ -41,6 +41,18 @@ public class StartAndTableTests : GameTest
     }
 
     [Fact]
+    public void AQuitBeforeTheTableIsBackSavesNothing()
+    {
+        StartPlay();
+        Run("edge", "edge", "quit");
+        NewStart();
+        Run("wait 0.5", "quit");
+        NewStart();
+        StartPlay();
+        Assert.Equal(30, OnTable("Coin_1"));
+    }
+
+    [Fact]
     public void LosingFocusSavesTheTable()
     {
         StartPlay();

@@ -175,7 +175,8 @@ public static class GameHost
     /// <summary>The stand-in renderer: every active view's objects.</summary>
     public static void Show()
     {
-        Console.WriteLine(string.Format("coins {0}, special coins {1}, level {2}, mode {3}", StaticData.currentTotalCoins, StaticData.currentTotalMagicCoin, StaticData.myPlayer.level, GameLogic.Instance.CurDoubleType));
+        Console.WriteLine(string.Format("coins {0}, special coins {1}, level {2}, mode {3}", StaticData.currentTotalCoins, StaticData.currentTotalMagicCoin, StaticData.myPlayer.level, GameLogic.Instance.CurDoubleType)
+            + (StaticData.boardTime > 0 ? ", wall up" : "") + (StaticData.isMoreMovePanelLength ? ", pusher longer" : "") + (StaticData.isBasketScale ? ", basket wider" : ""));
         foreach (GameObject go in Engine.SceneObjects)
         {
             if (go.transform.parent == null && go.activeInHierarchy && go.GetComponent<BaseUI>() != null)
@@ -188,6 +189,11 @@ public static class GameHost
     private static void ShowObject(Transform t, string indent)
     {
         string line = indent + t.name;
+        Animator animator = t.GetComponent<Animator>();
+        if (animator != null)
+        {
+            animator.TrueBools.ForEach(b => line += " {" + b + "}");
+        }
         Text text = t.GetComponent<Text>();
         Image image = t.GetComponent<Image>();
         SpriteRenderer sprite = t.GetComponent<SpriteRenderer>();

@@ -294,7 +294,8 @@ namespace UnityEngine
         public bool useGravity = true;
         public Vector3 velocity;
         public Vector3 angularVelocity;
-        public void AddForce(Vector3 force) { }
+        /// <summary>Keeps what it is given: the force is added to velocity (no physics is simulated).</summary>
+        public void AddForce(Vector3 force) { velocity += force; }
     }
 
     public class Collider : Component
@@ -366,6 +367,9 @@ namespace UnityEngine
         public void SetFloat(string name, float value) { parameters[name] = value; }
         public void SetTrigger(string name) { parameters[name] = 1f; }
         public void Play(string stateName) { }
+
+        /// <summary>The bools that are true, for the host's view of the screen.</summary>
+        public List<string> TrueBools { get { return new List<string>(parameters.Keys).FindAll(GetBool); } }
     }
 
     /// <summary>Prints the clip it plays (nothing while muted).</summary>
