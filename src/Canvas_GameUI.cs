@@ -733,6 +733,17 @@ public class Canvas_GameUI : BaseUI
         _daliyMissionUI.gameObject.SetActive(true);
     }
 
+    public void OnCloseMissionUI()
+    {
+        _daliyMissionUI.gameObject.SetActive(false);
+    }
+
+    public void OnTakeDayReward()
+    {
+        DayRewardManager.inst.TakeTodayReward();
+        dayLoginRewardUI.gameObject.SetActive(false);
+    }
+
     //移动挡板
     private void OnClickMovePanel()
     {

@@ -10,6 +10,11 @@ public class CommonConfig
     public static int[] ShopItemSellingprice = { 10, 90, 160, 380, 700, 1300 };
     public static int[] ShopItemSellNumber = { 1, 10, 20, 50, 100, 200 };
 
+    /// <summary>The daily login rewards, by day of the seven-day streak: what is given and how many.</summary>
+    public static ExchangeAward.AwardType[] DayRewardTypes = { ExchangeAward.AwardType.Coin1, ExchangeAward.AwardType.Coin1, ExchangeAward.AwardType.MagicCoin1,
+        ExchangeAward.AwardType.Wall, ExchangeAward.AwardType.Push, ExchangeAward.AwardType.Basket, ExchangeAward.AwardType.Turntable };
+    public static int[] DayRewardCounts = { 10, 20, 3, 1, 1, 1, 3 };
+
     /// <summary>Chance, in thousandths per point of the back-coin buff, that a lost coin still pays.</summary>
     public const int BackCoinRate = 10;
 

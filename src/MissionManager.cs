@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// One daily mission: a use to make so many times.
+/// One daily mission: a use to make so many times, and whether its reward was taken.
 /// </summary>
 public class MissionItem
 {
@@ -19,14 +19,19 @@ public class MissionItem
     public MissionTarget target;
     public int need;
     public int count;
+    public bool taken;
 }
 
 /// <summary>
-/// The day's missions: shake, wall, push and thank-you uses, counted and saved for the day.
+/// The day's missions: shake, wall, push and thank-you uses, counted and saved for the day; a
+/// complete mission's reward is taken once.
 /// </summary>
 public class MissionManager : MonoBehaviourSingleton<MissionManager>
 {
     private static readonly int[] Needs = { 3, 2, 2, 1 };
+    private static readonly string[] Names = { "Shake", "Wall", "Push", "Thank-you reward" };
+    private static readonly ExchangeAward.AwardType[] RewardTypes = { ExchangeAward.AwardType.Coin1, ExchangeAward.AwardType.MagicCoin1, ExchangeAward.AwardType.MagicCoin1, ExchangeAward.AwardType.Coin1 };
+    private static readonly int[] RewardCounts = { 10, 2, 2, 10 };
 
     private List<MissionItem> mItems = new List<MissionItem>();
     private string mDay;
@@ -36,7 +41,7 @@ public class MissionManager : MonoBehaviourSingleton<MissionManager>
         ShowMissions();
     }
 
-    /// <summary>Loads the day's counts; a new day starts them at 0.</summary>
+    /// <summary>Loads the day's counts and takings; a new day starts them again.</summary>
     private void CheckDay()
     {
         string today = DateTime.Now.ToString("yyyyMMdd");
@@ -54,7 +59,9 @@ public class MissionManager : MonoBehaviourSingleton<MissionManager>
             item.target = (MissionItem.MissionTarget)i;
             item.need = Needs[i];
             item.count = newDay ? 0 : PlayerPrefs.GetInt("Mission_" + item.target);
+            item.taken = !newDay && PlayerPrefs.GetInt("MissionTaken_" + item.target) == 1;
             PlayerPrefs.SetInt("Mission_" + item.target, item.count);
+            PlayerPrefs.SetInt("MissionTaken_" + item.target, item.taken ? 1 : 0);
             mItems.Add(item);
         }
     }
@@ -68,26 +75,46 @@ public class MissionManager : MonoBehaviourSingleton<MissionManager>
         ShowMissions();
     }
 
-    /// <summary>Whether a mission of the day is complete.</summary>
+    /// <summary>Whether a complete mission of the day has its reward untaken.</summary>
     public bool CanBeReward()
     {
         CheckDay();
-        return mItems.Exists(item => item.count >= item.need);
+        return mItems.Exists(item => item.count >= item.need && !item.taken);
+    }
+
+    /// <summary>Gives a complete mission's reward, once a day.</summary>
+    public void TakeReward(MissionItem.MissionTarget target)
+    {
+        CheckDay();
+        MissionItem item = mItems[(int)target];
+        if (item.count < item.need || item.taken)
+        {
+            return;
+        }
+        item.taken = true;
+        PlayerPrefs.SetInt("MissionTaken_" + target, 1);
+        ExchangeAward.Instance.showAward((int)RewardTypes[(int)target], RewardCounts[(int)target]);
+        ShowMissions();
     }
 
     private void ShowMissions()
     {
         CheckDay();
-        Transform text = Canvas_GameUI.Instance != null ? Canvas_GameUI.Instance.transform.Find("Canvas_Mission/text_Missions") : null;
-        if (text == null)
+        Transform panel = Canvas_GameUI.Instance != null ? Canvas_GameUI.Instance.transform.Find("Canvas_Mission") : null;
+        if (panel == null)
         {
             return;
         }
         string lines = string.Empty;
         foreach (MissionItem item in mItems)
         {
-            lines += item.target + " " + Math.Min(item.count, item.need) + "/" + item.need + "\n";
+            lines += Names[(int)item.target] + " " + Math.Min(item.count, item.need) + "/" + item.need + "\n";
+            MissionItem.MissionTarget target = item.target;
+            Button take = panel.Find("button_Take_" + target).GetComponent<Button>();
+            take.gameObject.SetActive(item.count >= item.need && !item.taken);
+            take.onClick.RemoveAllListeners();
+            take.onClick.AddListener(() => TakeReward(target));
         }
-        text.GetComponent<Text>().text = lines.TrimEnd('\n');
+        panel.Find("text_Missions").GetComponent<Text>().text = lines.TrimEnd('\n');
     }
 }

@@ -132,7 +132,7 @@ public class RewardAndSettingTests : GameTest
     }
 
     [Fact]
-    public void MissionsCountTheDaysUsesAndTheIconShowsACompleteOne()
+    public void MissionsCountTheDaysUsesAndACompleteOnesRewardIsTakenOnce()
     {
         PlayerPrefs.SetInt("level", 3);
         StartPlay();
@@ -142,17 +142,26 @@ public class RewardAndSettingTests : GameTest
         Run("click board_Btn");
         Assert.Equal("UI/Mission_HasReward", Find("missionIcon").GetComponent<UnityEngine.UI.Image>().sprite.name);
         Run("click button_mission");
-        Assert.Equal("Shake 0/3 | Wall 2/2 | Push 0/2 | LoveYou 0/1", TextOf("text_Missions").Replace("\n", " | "));
+        Assert.Equal("Shake 0/3 | Wall 2/2 | Push 0/2 | Thank-you reward 0/1", TextOf("text_Missions").Replace("\n", " | "));
+        Assert.Null(Find("button_Take_Shake"));
+        int magic = GameObject.FindGameObjectsWithTag("magicCoin").Length;
+        Run("click button_Take_Wall", "wait 1");
+        Assert.Equal(magic + 2, GameObject.FindGameObjectsWithTag("magicCoin").Length);
+        Assert.Null(Find("button_Take_Wall"));
+        Assert.Equal("UI/Mission_NoReward", Find("missionIcon").GetComponent<UnityEngine.UI.Image>().sprite.name);
+        Run("click Canvas_Mission/button_Close");
+        Assert.Null(Find("Canvas_Mission"));
 
         PlayerPrefs.SetString("MissionDay", DateTime.Now.AddDays(-1).ToString("yyyyMMdd"));
         Run("quit");
         NewStart();
         StartPlay();
-        Assert.Equal("UI/Mission_NoReward", Find("missionIcon").GetComponent<UnityEngine.UI.Image>().sprite.name);
+        Assert.Equal(0, PlayerPrefs.GetInt("Mission_Wall"));
+        Assert.Equal(0, PlayerPrefs.GetInt("MissionTaken_Wall"));
     }
 
     [Fact]
-    public void TheFirstStartOfADayShowsTheDayOfTheLoginStreak()
+    public void TheDaysRewardIsGivenOnceAndTheStreakDayPicksIt()
     {
         StartPlay();
         Assert.Equal("Daily login: day 1", TextOf("DayLoginReward/text_Day"));
@@ -162,21 +171,30 @@ public class RewardAndSettingTests : GameTest
 
         NewStart();
         StartPlay();
+        int coins = OnTable("Coin_1");
+        Run("click button_TakeDayReward", "wait 1");
         Assert.Null(Find("DayLoginReward"));
-        PlayerPrefs.SetString("LoginDay", DateTime.Now.AddDays(-1).ToString("yyyyMMdd"));
-        PlayerPrefs.SetInt("LoginStreak", 7);
+        Assert.Equal(coins + 10, OnTable("Coin_1"));
         Run("quit");
 
         NewStart();
         StartPlay();
-        Assert.Equal("Daily login: day 1", TextOf("DayLoginReward/text_Day"));
+        Assert.Null(Find("DayLoginReward"));
         PlayerPrefs.SetString("LoginDay", DateTime.Now.AddDays(-1).ToString("yyyyMMdd"));
         Run("quit");
 
         NewStart();
         StartPlay();
         Assert.Equal("Daily login: day 2", TextOf("DayLoginReward/text_Day"));
+        Assert.Equal("x20", TextOf("DayLoginReward/text_DayReward"));
+        PlayerPrefs.SetInt("LoginStreak", 7);
+        Run("quit");
+
+        NewStart();
+        StartPlay();
+        Assert.Equal("Daily login: day 1", TextOf("DayLoginReward/text_Day"));
         PlayerPrefs.SetString("LoginDay", DateTime.Now.AddDays(-3).ToString("yyyyMMdd"));
+        PlayerPrefs.SetInt("LoginStreak", 3);
         Run("quit");
 
         NewStart();
