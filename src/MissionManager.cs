@@ -20,6 +20,12 @@ public class MissionItem
     public int need;
     public int count;
     public bool taken;
+
+    /// <summary>Complete, and its reward not yet taken.</summary>
+    public bool CanTake
+    {
+        get { return count >= need && !taken; }
+    }
 }
 
 /// <summary>
@@ -79,7 +85,7 @@ public class MissionManager : MonoBehaviourSingleton<MissionManager>
     public bool CanBeReward()
     {
         CheckDay();
-        return mItems.Exists(item => item.count >= item.need && !item.taken);
+        return mItems.Exists(item => item.CanTake);
     }
 
     /// <summary>Gives a complete mission's reward, once a day.</summary>
@@ -87,7 +93,7 @@ public class MissionManager : MonoBehaviourSingleton<MissionManager>
     {
         CheckDay();
         MissionItem item = mItems[(int)target];
-        if (item.count < item.need || item.taken)
+        if (!item.CanTake)
         {
             return;
         }
@@ -111,7 +117,7 @@ public class MissionManager : MonoBehaviourSingleton<MissionManager>
             lines += Names[(int)item.target] + " " + Math.Min(item.count, item.need) + "/" + item.need + "\n";
             MissionItem.MissionTarget target = item.target;
             Button take = panel.Find("button_Take_" + target).GetComponent<Button>();
-            take.gameObject.SetActive(item.count >= item.need && !item.taken);
+            take.gameObject.SetActive(item.CanTake);
             take.onClick.RemoveAllListeners();
             take.onClick.AddListener(() => TakeReward(target));
         }

@@ -359,8 +359,10 @@ namespace UnityEngine
     {
         private readonly Dictionary<string, float> parameters = new Dictionary<string, float>();
 
+        private readonly List<string> bools = new List<string>();
+
         private float Get(string name) { float v; return parameters.TryGetValue(name, out v) ? v : 0f; }
-        public void SetBool(string name, bool value) { parameters[name] = value ? 1f : 0f; }
+        public void SetBool(string name, bool value) { parameters[name] = value ? 1f : 0f; if (!bools.Contains(name)) bools.Add(name); }
         public bool GetBool(string name) { return Get(name) != 0f; }
         public void SetInteger(string name, int value) { parameters[name] = value; }
         public int GetInteger(string name) { return (int)Get(name); }
@@ -369,7 +371,7 @@ namespace UnityEngine
         public void Play(string stateName) { }
 
         /// <summary>The bools that are true, for the host's view of the screen.</summary>
-        public List<string> TrueBools { get { return new List<string>(parameters.Keys).FindAll(GetBool); } }
+        public List<string> TrueBools { get { return bools.FindAll(GetBool); } }
     }
 
     /// <summary>Prints the clip it plays (nothing while muted).</summary>
