@@ -1,13 +1,17 @@
 using UnityEngine;
+using System.Collections.Generic;
 
 public class Basket_Stay : MonoBehaviour
 {
-    private GameObject go;
+    private List<GameObject> goList = new List<GameObject>();
     #region monobehavior
 
     void IsStay()
     {
-        go.transform.position -= Vector3.forward * 0.02f;
+        foreach (GameObject go in goList)
+        {
+            go.transform.position -= Vector3.forward * 0.02f;
+        }
     }
 
     void OnCollisionEnter(Collision col)
@@ -19,14 +23,17 @@ public class Basket_Stay : MonoBehaviour
         if (col.gameObject.CompareTag(ObjectName.CoinTag) || col.gameObject.CompareTag(ObjectName.MagicCoinTag) || col.gameObject.CompareTag("Cake")
             || col.gameObject.CompareTag("meteorolite") || col.gameObject.CompareTag("Inhale") || col.gameObject.CompareTag("Pebble"))
         {
-            go = col.gameObject;
-            InvokeRepeating("IsStay", 0.05f, 0.05f);
+            goList.Add(col.gameObject);
+            if (goList.Count == 1)
+            {
+                InvokeRepeating("IsStay", 0.05f, 0.05f);
+            }
         }
 
     }
     void OnCollisionExit(Collision col)
     {
-        if (col.gameObject == go)
+        if (goList.Remove(col.gameObject) && goList.Count == 0)
         {
             CancelInvoke("IsStay"); 
         }

@@ -67,7 +67,7 @@ public class Canvas_NewTurntable : BaseUI
     /// </summary>
     private void OnEnable()
     {
-        if (go_Reward != null)
+        if (go_Reward != null && mRewardTurntableInfo == null)
         {
             go_Reward.SetActive(false);
         }

@@ -165,7 +165,7 @@ public class CreateGold : MonoBehaviour
             Invoke("waiteCreate", i * 0.09f);
         }
         //等金币生成完毕后定时停止CreateCoin_ShouJi
-        Invoke("stopMaxCreate", count * 0.07f);
+        Invoke("stopMaxCreate", count * 0.09f);
     }
 
     public void CreateManyCoin(ExchangeAward.AwardType type, int count)
@@ -222,7 +222,7 @@ public class CreateGold : MonoBehaviour
         }
        
         //等金币生成完毕后定时停止CreateCoin_ShouJi
-        Invoke("stopMaxCreate", count * 0.07f);
+        Invoke("stopMaxCreate", count * 0.09f);
     }
 
     public struct LoadCallback : MyPool.IGetAssetListener

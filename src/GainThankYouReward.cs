@@ -30,6 +30,10 @@ public class GainThankYouReward : MonoBehaviour
     {
         button.onClick.AddListener(GetThankYouReward);
     }
+    private void OnDisable()
+    {
+        button.onClick.RemoveListener(GetThankYouReward);
+    }
     public void GetThankYouReward()
     {
         AudioClip clip = ResourceManager.Load<AudioClip>(ResourceType.Sound, "button_cute_01");

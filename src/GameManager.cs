@@ -229,7 +229,7 @@ public class GameManager : MonoBehaviour
                         {
                             SaveData.Instance.CreateCoin(tran);
                             indexA++;
-                            float num = 0.5f + (float)indexA / (float)count;
+                            float num = 0.5f + 0.5f * (float)indexA / (float)count;
                             Canvas_Loading.Instance.SetProcess(num);
                         }
                     }

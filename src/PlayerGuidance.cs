@@ -23,7 +23,7 @@ public class PlayerGuidance : MonoBehaviour
         {
             if (instance == null)
             {
-                instance = new PlayerGuidance();
+                instance = new GameObject("PlayerGuidance").AddComponent<PlayerGuidance>();
             }
         }
         return instance;

@@ -71,7 +71,12 @@ public class PrestrainManager : MonoBehaviour
             }
             else if (coin_1Count > 0)
             {
-                timeStep = 0.1f;
+                if (timeStep != 0.1f)
+                {
+                    timeStep = 0.1f;
+                    CancelInvoke("CreateAll");
+                    InvokeRepeating("CreateAll", timeStep, timeStep);
+                }
                 coin_1Count--;
                 CreateObject_Coin_1();
                 // Becomes true once the Coin_1 count drops below 90, which is the eleventh request

@@ -137,6 +137,8 @@ public class ModeAndCollectionTests : GameTest
         Assert.Equal("UI/Item/Item_Ruby", Find("image_Reward").GetComponent<UnityEngine.UI.Image>().sprite.name);
         Assert.InRange(Find("image_Turntable").transform.localEulerAngles.z + 360 * 9, 225, 270);
 
+        Run("click _Canvas_NewSlots/button_Close", "click newslots_Btn", "wait 0.1");
+        Assert.Equal("Ruby X 1", TextOf("text_RewardName"));
         Run("click button_CloseReward");
         Assert.Null(Find("go_Reward"));
         Assert.Equal(1, GameLogic.Instance.GetCollectionItemCount(1005));

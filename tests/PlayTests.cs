@@ -102,6 +102,21 @@ public class PlayTests : GameTest
         int value = int.Parse(magic.name.Substring("MagicCoin_".Length));
         Assert.Equal(200 + value, StaticData.currentTotalMagicCoin);
         Assert.Equal(0, StaticData.currentMagicCoinCount);
+
+        // Coins resting on the basket are each nudged back, one step a tick, until they leave it.
+        GameObject[] coins = GameObject.FindGameObjectsWithTag(ObjectName.CoinTag);
+        GameObject first = coins[0], second = coins[1];
+        float firstZ = first.transform.position.z, secondZ = second.transform.position.z;
+        GameHost.BasketTrigger.SendMessage("OnCollisionEnter", new Collision(first.GetComponent<Collider>()));
+        GameHost.BasketTrigger.SendMessage("OnCollisionEnter", new Collision(second.GetComponent<Collider>()));
+        Run("wait 0.5");
+        Assert.Equal(firstZ - first.transform.position.z, secondZ - second.transform.position.z, 3);
+        Assert.InRange(firstZ - first.transform.position.z, 0.15f, 0.25f);
+        GameHost.BasketTrigger.SendMessage("OnCollisionExit", new Collision(second.GetComponent<Collider>()));
+        secondZ = second.transform.position.z;
+        Run("wait 0.5");
+        Assert.Equal(secondZ, second.transform.position.z);
+        Assert.InRange(firstZ - first.transform.position.z, 0.35f, 0.45f);
     }
 
     [Fact]
