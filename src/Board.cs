@@ -44,7 +44,7 @@ public class Board : MonoBehaviour
     #region public methods
     public void  MoveUp()
     {
-        StaticData.boardTime  += 15 + MonoBehaviourSingleton<GameLogic>.Instance.GetCollectionBuffResult(CollectionBuffType.BoardTime);
+        StaticData.boardTime  += 15 + GameLogic.Instance.GetCollectionBuffResult(CollectionBuffType.BoardTime);
         mAnimator.SetBool("isUp", true);
         isUp = true;
  

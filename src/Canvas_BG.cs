@@ -53,6 +53,6 @@ public class Canvas_BG : BaseUI
 
     public void ShowNextLevelUpReward(ExchangeAward.AwardType type)
     {
-        image_NextReward.sprite = ResourceManager.Load<Sprite>(ResourceType.ItemSprite, MonoBehaviourSingleton<GameLogic>.Instance.GetItemImageNameByID((int)type));
+        image_NextReward.sprite = ResourceManager.Load<Sprite>(ResourceType.ItemSprite, GameLogic.Instance.GetItemImageNameByID((int)type));
     }
 }

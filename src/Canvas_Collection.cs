@@ -89,8 +89,8 @@ public class Canvas_Collection : BaseUI {
 
     void OnClickSell()
     {
-        MonoBehaviourSingleton<GameLogic>.Instance.SellCollectionItem(mSellCollectionItemID);
-		MonoBehaviourSingleton<GAStats>.Instance.SendEvent ("sell","clickSell","collectionItem"+mSellCollectionItemID);
+        GameLogic.Instance.SellCollectionItem(mSellCollectionItemID);
+		GAStats.Instance.SendEvent ("sell","clickSell","collectionItem"+mSellCollectionItemID);
         HideSellCollectionItem();
     }
 	#endregion
@@ -99,7 +99,7 @@ public class Canvas_Collection : BaseUI {
         CollectionCtrl ctrl = go.GetComponent<CollectionCtrl>();
         if (ctrl != null)
         {
-			ctrl.Init(MonoBehaviourSingleton<GameLogic>.Instance.GetCollectionInfoByID(dataIndex+1));
+			ctrl.Init(GameLogic.Instance.GetCollectionInfoByID(dataIndex+1));
         }
 
     }
@@ -113,7 +113,7 @@ public class Canvas_Collection : BaseUI {
             CollectionCtrl ctrl = item.gameObject.GetComponent<CollectionCtrl>() ;
             if (ctrl != null)
             {
-				ctrl.Init(MonoBehaviourSingleton<GameLogic>.Instance.GetCollectionInfoByID(item.Index+1));
+				ctrl.Init(GameLogic.Instance.GetCollectionInfoByID(item.Index+1));
             }
         }
     }
@@ -125,7 +125,7 @@ public class Canvas_Collection : BaseUI {
     {
 		if (go_SellCollectionItem != null) {
 			mSellCollectionItemID = collectionItemID;
-			CollectionItemInfo info =MonoBehaviourSingleton<GameLogic>.Instance.GetCollectionItemInfoByID(collectionItemID);
+			CollectionItemInfo info =GameLogic.Instance.GetCollectionItemInfoByID(collectionItemID);
 			if (image_Sell != null) {
 				image_Sell.sprite = Resources.Load<Sprite> ("UI/Item/" + info.imageName);
 			}
@@ -140,18 +140,18 @@ public class Canvas_Collection : BaseUI {
 	{
 		if (go_CollectionBuffLevelUp != null) {
 			mCollectionBuffLevelUpID = collectionID;
-			CollectionInfo info = MonoBehaviourSingleton<GameLogic>.Instance.GetCollectionInfoByID(collectionID);
+			CollectionInfo info = GameLogic.Instance.GetCollectionInfoByID(collectionID);
 			if(info !=null&& text_BuffDes!=null){
 				text_BuffDes.text = info.buffDescription;
 			}
 			if (button_LevelUp) {
-				if (MonoBehaviourSingleton<GameLogic>.Instance.CheckCollectionLevelUp (collectionID)) {
+				if (GameLogic.Instance.CheckCollectionLevelUp (collectionID)) {
 					button_LevelUp.interactable = true;
 				} else {
 					button_LevelUp.interactable = false;
 				}
 			}
-			MonoBehaviourSingleton<GAStats>.Instance.SendEvent ("buttons", "mainmenu", "collection" + collectionID.ToString ("00"));
+			GAStats.Instance.SendEvent ("buttons", "mainmenu", "collection" + collectionID.ToString ("00"));
 			go_CollectionBuffLevelUp.SetActive (true);
 		}
 	}
@@ -160,8 +160,8 @@ public class Canvas_Collection : BaseUI {
 	/// </summary>
 	public void CollectionBuffLevelUp()
 	{
-		if (MonoBehaviourSingleton<GameLogic>.Instance.CollectionLevelUp (mCollectionBuffLevelUpID)) {
-			MonoBehaviourSingleton<GAStats>.Instance.SendEvent ("buttons", "mainmenu", "upCollection" + mCollectionBuffLevelUpID.ToString ("00"));
+		if (GameLogic.Instance.CollectionLevelUp (mCollectionBuffLevelUpID)) {
+			GAStats.Instance.SendEvent ("buttons", "mainmenu", "upCollection" + mCollectionBuffLevelUpID.ToString ("00"));
 		}
 	}
 

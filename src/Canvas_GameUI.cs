@@ -832,7 +832,7 @@ public class Canvas_GameUI : BaseUI
     {
         if (StaticData.currentGameState != StaticData.GameState.tooltipConfirm)
         {
-            MonoBehaviourSingleton<AdSdk>.Instance.showFullAd("btn_quit",false);
+            AdSdk.Instance.showFullAd("btn_quit",false);
             ViewMgr.Instance.ShowView(ObjectName._canvas_message_tooltip, null, new LoadCanvasMainOptionsCallback(), true);
             StaticData.currentGameState = StaticData.GameState.messagetooltip;
 

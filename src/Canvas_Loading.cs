@@ -50,7 +50,7 @@ public class Canvas_Loading : BaseUI
         this.sliderBG = transform.Find("sliderbg").gameObject;
         this._debugInfo = this.transform.Find("debugInfo").gameObject;
 
-        if (MonoBehaviourSingleton<GameLogic>.Instance.debug)
+        if (GameLogic.Instance.debug)
         {
             this._debugInfo.SetActive(true);
         }
@@ -123,12 +123,12 @@ public class Canvas_Loading : BaseUI
 
         this._Loading_Start.SetActive(false);
 
-        if (MonoBehaviourSingleton<PlayerManager>.Instance)
+        if (PlayerManager.Instance)
         {
-            MonoBehaviourSingleton<PlayerManager>.Instance.StartOnlineReward();
+            PlayerManager.Instance.StartOnlineReward();
         }
 
-        MonoBehaviourSingleton<AdSdk>.Instance.showNativeBannerAd();
+        AdSdk.Instance.showNativeBannerAd();
 
         AudioManager.Instance.PlayAudio(23, Camera.main.transform.position,0.3f);
 
@@ -153,9 +153,9 @@ public class Canvas_Loading : BaseUI
             PlayerPrefs.SetInt("playerGuide", (int)Constant.VALUE_1);
         }
 
-        if (MonoBehaviourSingleton<GameLogic>.Instance)
+        if (GameLogic.Instance)
         {
-            MonoBehaviourSingleton<GameLogic>.Instance.CheckOfflineReward();
+            GameLogic.Instance.CheckOfflineReward();
         }
 
         if (PlayerPrefs.HasKey("GoldTotalCountLife"))
@@ -164,7 +164,7 @@ public class Canvas_Loading : BaseUI
 	     }
             if (StaticData.getGoldTotalCountLife < 0)
 	      {
-		         MonoBehaviourSingleton<GAStats>.Instance.SendEvent("Error","GoldTotalCountLife is < 0::"+StaticData.getGoldTotalCountLife);
+		         GAStats.Instance.SendEvent("Error","GoldTotalCountLife is < 0::"+StaticData.getGoldTotalCountLife);
                  StaticData.getGoldTotalCountLife = -StaticData.getGoldTotalCountLife;
                  PlayerPrefs.SetInt("GoldTotalCountLife", StaticData.getGoldTotalCountLife);
 	         }

@@ -109,7 +109,7 @@ public class Canvas_NewTurntable : BaseUI
         SaveData.Instance._saveData_one("turntableCount", StaticData.turntableCount);
         UpdateAllCoin();
 
-        TurntableInfo rewardInfo = MonoBehaviourSingleton<GameLogic>.Instance.RandomTurntable();
+        TurntableInfo rewardInfo = GameLogic.Instance.RandomTurntable();
         if (rewardInfo == null)
         {
             return;
@@ -133,7 +133,7 @@ public class Canvas_NewTurntable : BaseUI
     {
         if (mRewardTurntableInfo != null && go_Reward != null && text_RewardName != null && image_Reward != null)
         {
-            string spriteName = MonoBehaviourSingleton<GameLogic>.Instance.GetItemImageNameByID(mRewardTurntableInfo.itemID);
+            string spriteName = GameLogic.Instance.GetItemImageNameByID(mRewardTurntableInfo.itemID);
             image_Reward.sprite = ResourceManager.Load<Sprite>(ResourceType.ItemSprite, spriteName);
 
             if (mRewardTurntableInfo.itemID < 1000)
@@ -144,7 +144,7 @@ public class Canvas_NewTurntable : BaseUI
 
             if (mRewardTurntableInfo.itemID > 1000)
             {
-                string itemName = MonoBehaviourSingleton<GameLogic>.Instance.GetCollectionItemInfoByID(mRewardTurntableInfo.itemID).itemName;
+                string itemName = GameLogic.Instance.GetCollectionItemInfoByID(mRewardTurntableInfo.itemID).itemName;
                 text_RewardName.text = itemName + " X " + mRewardTurntableInfo.itemCount;
             }
 
@@ -179,7 +179,7 @@ public class Canvas_NewTurntable : BaseUI
 
             if (mRewardTurntableInfo.itemID > 1000)
             {
-                MonoBehaviourSingleton<GameLogic>.Instance.ThrowCollectionItem(mRewardTurntableInfo.itemID, mRewardTurntableInfo.itemCount);
+                GameLogic.Instance.ThrowCollectionItem(mRewardTurntableInfo.itemID, mRewardTurntableInfo.itemCount);
             }
 
             UpdateAllCoin();

@@ -27,7 +27,7 @@ public class Canvas_OnlineRewardHelp : BaseUI
 
     void OnEnable()
     {
-        for (int i = 0; i < (int)MonoBehaviourSingleton<PlayerManager>.Instance.LastGetRewardType; i++)
+        for (int i = 0; i < (int)PlayerManager.Instance.LastGetRewardType; i++)
         {
             getObject[i].SetActive(true);
         }

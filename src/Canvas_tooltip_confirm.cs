@@ -128,7 +128,7 @@ public class Canvas_tooltip_confirm : BaseUI
             CalculateTotalCoin.addMagicOrCoin(1, -20);
             Canvas_GameUI.Instance.showMagicCoinNumber(StaticData.currentTotalMagicCoin);
             Board.Instance.MoveUp();
-            MonoBehaviourSingleton<GAStats>.Instance.SendEvent("Buy", "Buyclick", "buyWallEd");
+            GAStats.Instance.SendEvent("Buy", "Buyclick", "buyWallEd");
             PlayerAnimator.Instance.playAttack(17);//购买
         }
         else if (StaticData.tooltipType == 2)
@@ -138,7 +138,7 @@ public class Canvas_tooltip_confirm : BaseUI
             StaticData.isMoreMovePanelLength = true;
             StaticData.movePanelTime += 10f;
             PlayerAnimator.Instance.playAttack(18);//向下推墙
-            MonoBehaviourSingleton<GAStats>.Instance.SendEvent("Buy", "Buyclick", "buyPushEd");
+            GAStats.Instance.SendEvent("Buy", "Buyclick", "buyPushEd");
             AudioManager.Instance.PlayAudio(19, transform.position, 100f);
             
         }
@@ -155,7 +155,7 @@ public class Canvas_tooltip_confirm : BaseUI
         {
             CalculateTotalCoin.addMagicOrCoin(0, -200);
             CalculateTotalCoin.addMagicOrCoin(1, (short)10);
-            MonoBehaviourSingleton<GAStats>.Instance.SendEvent("Buy", "Buyclick", "buyMagicCoinEd");
+            GAStats.Instance.SendEvent("Buy", "Buyclick", "buyMagicCoinEd");
         }
         else if (StaticData.tooltipType == 5)
         {
@@ -163,27 +163,27 @@ public class Canvas_tooltip_confirm : BaseUI
             CalculateTotalCoin.addMagicOrCoin(1, (short)CommonConfig.ShopItemSellNumber[StaticData.ShopItemType]);
             if (StaticData.ShopItemType == 0)
             {
-                MonoBehaviourSingleton<GAStats>.Instance.SendEvent("Buy", "Buyclick", "buyMagicCoinEd001");
+                GAStats.Instance.SendEvent("Buy", "Buyclick", "buyMagicCoinEd001");
             }
             if (StaticData.ShopItemType == 1)
             {
-                MonoBehaviourSingleton<GAStats>.Instance.SendEvent("Buy", "Buyclick", "buyMagicCoinEd010");
+                GAStats.Instance.SendEvent("Buy", "Buyclick", "buyMagicCoinEd010");
             }
             if (StaticData.ShopItemType == 2)
             {
-                MonoBehaviourSingleton<GAStats>.Instance.SendEvent("Buy", "Buyclick", "buyMagicCoinEd020");
+                GAStats.Instance.SendEvent("Buy", "Buyclick", "buyMagicCoinEd020");
             }
             if (StaticData.ShopItemType == 3)
             {
-                MonoBehaviourSingleton<GAStats>.Instance.SendEvent("Buy", "Buyclick", "buyMagicCoinEd050");
+                GAStats.Instance.SendEvent("Buy", "Buyclick", "buyMagicCoinEd050");
             }
             if (StaticData.ShopItemType == 4)
             {
-                MonoBehaviourSingleton<GAStats>.Instance.SendEvent("Buy", "Buyclick", "buyMagicCoinEd100");
+                GAStats.Instance.SendEvent("Buy", "Buyclick", "buyMagicCoinEd100");
             }
             if (StaticData.ShopItemType == 5)
             {
-                MonoBehaviourSingleton<GAStats>.Instance.SendEvent("Buy", "Buyclick", "buyMagicCoinEd200");
+                GAStats.Instance.SendEvent("Buy", "Buyclick", "buyMagicCoinEd200");
             }
         }
         StaticData.daoJuType = 0;

@@ -16,7 +16,7 @@ public class CollectionCtrl : MonoBehaviour
 
     public void Init(CollectionInfo info)
     {
-        GameLogic logic = MonoBehaviourSingleton<GameLogic>.Instance;
+        GameLogic logic = GameLogic.Instance;
         int collectionID = info.id;
         text_Name.text = info.name;
         text_Level.text = "Level " + logic.GetCollectionLevel(collectionID);

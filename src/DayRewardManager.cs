@@ -37,7 +37,7 @@ public class DayRewardManager : MonoBehaviour
         {
             panel.Find("text_Day").GetComponent<Text>().text = "Daily login: day " + streak;
             panel.Find("image_DayReward").GetComponent<Image>().sprite = ResourceManager.Load<Sprite>(ResourceType.ItemSprite,
-                MonoBehaviourSingleton<GameLogic>.Instance.GetItemImageNameByID((int)CommonConfig.DayRewardTypes[streak - 1]));
+                GameLogic.Instance.GetItemImageNameByID((int)CommonConfig.DayRewardTypes[streak - 1]));
             panel.Find("text_DayReward").GetComponent<Text>().text = "x" + CommonConfig.DayRewardCounts[streak - 1];
         }
         return streak - 1;

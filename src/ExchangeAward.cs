@@ -44,7 +44,7 @@ public class ExchangeAward : MonoBehaviour
     {
         if (type > 1000)
         {
-            MonoBehaviourSingleton<GameLogic>.Instance.ThrowCollectionItem(type, count);
+            GameLogic.Instance.ThrowCollectionItem(type, count);
             return;
         }
         AwardType award = (AwardType)type;

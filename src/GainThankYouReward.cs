@@ -53,18 +53,18 @@ public class GainThankYouReward : MonoBehaviour
 
         if (type==1)
         {
-            MonoBehaviourSingleton<MissionManager>.Instance.TouchMissionItem(MissionItem.MissionTarget.LoveYou, 1);
+            MissionManager.Instance.TouchMissionItem(MissionItem.MissionTarget.LoveYou, 1);
             // The first argument selects the currency: 0 for coins here and 1 for magic coins
             // below.
             CalculateTotalCoin.addMagicOrCoin((short)0, (short)count);
-            MonoBehaviourSingleton<GAStats>.Instance.SendEvent("button", "mainmenu", "tap me");
+            GAStats.Instance.SendEvent("button", "mainmenu", "tap me");
         }
         else  if (type == 2)
         {
-            MonoBehaviourSingleton<MissionManager>.Instance.TouchMissionItem(MissionItem.MissionTarget.LoveYou, 1);
+            MissionManager.Instance.TouchMissionItem(MissionItem.MissionTarget.LoveYou, 1);
             CalculateTotalCoin.addMagicOrCoin((short)1, (short)count);
-            MonoBehaviourSingleton<GAStats>.Instance.SendEvent("button", "mainmenu", "tapmemagic");
-            MonoBehaviourSingleton<AdSdk>.Instance.showFullAd("ThinkYouReward", false);
+            GAStats.Instance.SendEvent("button", "mainmenu", "tapmemagic");
+            AdSdk.Instance.showFullAd("ThinkYouReward", false);
         }
       ShowCoinHint(count);
 

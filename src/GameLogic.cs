@@ -289,7 +289,7 @@ public class GameLogic : MonoBehaviourSingleton<GameLogic>
     {
         if (goldTotalCountLife > 0 && goldTotalCountLife % 100 == 0)
         {
-            MonoBehaviourSingleton<GAStats>.Instance.SendEvent("coin", "total", goldTotalCountLife.ToString());
+            GAStats.Instance.SendEvent("coin", "total", goldTotalCountLife.ToString());
         }
     }
     #endregion

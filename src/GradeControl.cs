@@ -43,8 +43,8 @@ public class GradeControl : MonoBehaviour
         StaticData.myLevel = StaticData.myPlayer.level;
         StaticData.myPlayer.currentExperience = SaveData.Instance.getData("currentExperience");
         StaticData.myPlayer.previousExperience = SaveData.Instance.getData("previousExperience");
-         MonoBehaviourSingleton<GameLogic>.Instance.GetAllCollectionItem();
-         MonoBehaviourSingleton<GameLogic>.Instance.GetAllCollectionLevel();
+         GameLogic.Instance.GetAllCollectionItem();
+         GameLogic.Instance.GetAllCollectionLevel();
         StaticData.myPlayer.maxExperience = NewGetMaxExperience(StaticData.myPlayer.level);
       
         if (StaticData.myPlayer.previousExperience == 0)
@@ -85,13 +85,13 @@ public class GradeControl : MonoBehaviour
         // the running total.
         StaticData.myPlayer.currentExperience = SaveData.Instance.getData("currentExperience");
         StaticData.myPlayer.currentExperience += experience;
-        if (MonoBehaviourSingleton<GameLogic>.Instance)
+        if (GameLogic.Instance)
         {
             // Any exception from the coin event is caught and dropped, so the experience update
             // still reaches the save below.
             try
             {
-                MonoBehaviourSingleton<GameLogic>.Instance.SendCoinEvent(StaticData.getGoldTotalCountLife);
+                GameLogic.Instance.SendCoinEvent(StaticData.getGoldTotalCountLife);
             }
             catch (Exception e)
             {
@@ -119,15 +119,15 @@ public class GradeControl : MonoBehaviour
             StaticData.myPlayer.previousExperience = SaveData.Instance.getData("previousExperience");
             StaticData.myPlayer.currentExperience = StaticData.myPlayer.currentExperience - StaticData.myPlayer.maxExperience;
             SaveData.Instance._saveData_one("currentExperience", StaticData.myPlayer.currentExperience);
-            if (MonoBehaviourSingleton<GameLogic>.Instance)
+            if (GameLogic.Instance)
             {
                 // The reward is thrown for the level being left, before the increment.
-                MonoBehaviourSingleton<GameLogic>.Instance.ThrowLevelUpReward(StaticData.myPlayer.level);
+                GameLogic.Instance.ThrowLevelUpReward(StaticData.myPlayer.level);
             }
 
             StaticData.myPlayer.level++;
             Canvas_GameUI.Instance.OnUpdatePlayerLevel();
-            MonoBehaviourSingleton<GameLogic>.Instance.CheckOpenFunction(StaticData.myPlayer.level);
+            GameLogic.Instance.CheckOpenFunction(StaticData.myPlayer.level);
             // Called again for the new level so that the next-reward preview on Canvas_BG is
             // refreshed.
             NewGetMaxExperience(StaticData.myPlayer.level);
