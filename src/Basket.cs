@@ -287,7 +287,7 @@ public class Basket : MonoBehaviour
 
     private void CreateCoin(string name)
     {
-        int index = int.Parse(Random.Range(1, 3) + string.Empty);
+        int index = Random.Range(1, 3);
         if (index == 1)
         {
             MyPool.GetObject(name, new LoadCallback(new Vector3(Random.Range(-2, 2), Random.Range(4, 6), Random.Range(1f, 1.5f))));
@@ -318,7 +318,7 @@ public class Basket : MonoBehaviour
     /// </summary>
     private void CreateOneMagicCoin()
     {
-        if ((int)PlayerPrefs.GetInt("playerGuide") != Constant.VALUE_1)
+        if (PlayerPrefs.GetInt("playerGuide") != Constant.VALUE_1)
         {
             return;
         }

@@ -16,7 +16,7 @@ public class Basket_Stay : MonoBehaviour
 
     void OnCollisionEnter(Collision col)
     {
-        if ((int)PlayerPrefs.GetInt("playerGuide") != Constant.VALUE_1)
+        if (PlayerPrefs.GetInt("playerGuide") != Constant.VALUE_1)
         {
             return;
         }

@@ -705,7 +705,7 @@ public class Canvas_GameUI : BaseUI
             StaticData.basketTime += 15f;
             StaticData.isBasketScale = true;
             PlayerAnimator.Instance.playAttack(19);
-            AudioManager.Instance.PlayAudio(20, base.transform.position, 4f);
+            AudioManager.Instance.PlayAudio(20, transform.position, 4f);
             GAStats.Instance.SendEvent("buttons",  "game",  "basket");
         }
         else
@@ -774,7 +774,7 @@ public class Canvas_GameUI : BaseUI
             StaticData.isMoreMovePanelLength = true;
             MissionManager.Instance.TouchMissionItem(MissionItem.MissionTarget.Push, 1);
             PlayerAnimator.Instance.playAttack(18);
-            AudioManager.Instance.PlayAudio(19, base.transform.position, 100f);
+            AudioManager.Instance.PlayAudio(19, transform.position, 100f);
        
              _coolDownBtn(btn_MovePanel, 2);
             GAStats.Instance.SendEvent("buttons",  "game",  "movepanel");

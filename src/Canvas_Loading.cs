@@ -76,7 +76,7 @@ public class Canvas_Loading : BaseUI
         {
             this.amount.value = 0.0f;         
             this._toValue = 0;
-            this.num.text = (0 + "%").ToString();
+            this.num.text = 0 + "%";
         }
 
 
@@ -104,7 +104,7 @@ public class Canvas_Loading : BaseUI
 
 	public void _Show_StartBtn(){
         this._toValue = 1;
-        this.num.text = 100 + ("%").ToString();
+        this.num.text = 100 + "%";
         this.Invoke("Show_StartBtn", 0.5f);
        
 	}
@@ -138,19 +138,19 @@ public class Canvas_Loading : BaseUI
         StaticData.Guide_4 = false;
         StaticData.Guide_5 = false;
         StaticData.Guide_3 = true;
-        if ((int)PlayerPrefs.GetInt("playerGuide") != Constant.VALUE_1)
+        if (PlayerPrefs.GetInt("playerGuide") != Constant.VALUE_1)
         {
             if (PlayerPrefs.GetInt("currentTotalCoins") < 100)
             {
-                CalculateTotalCoin.addMagicOrCoin((short)0, Constant.VALUE_200);
+                CalculateTotalCoin.addMagicOrCoin(0, Constant.VALUE_200);
             }
 
             if (PlayerPrefs.GetInt("currentTotalMagicCoin") < 200)
             {
-                CalculateTotalCoin.addMagicOrCoin((short)1, Constant.VALUE_200);
+                CalculateTotalCoin.addMagicOrCoin(1, Constant.VALUE_200);
             }
 
-            PlayerPrefs.SetInt("playerGuide", (int)Constant.VALUE_1);
+            PlayerPrefs.SetInt("playerGuide", Constant.VALUE_1);
         }
 
         if (GameLogic.Instance)
@@ -224,7 +224,7 @@ public class Canvas_Loading : BaseUI
                 this.amount.value = this._toValue;
             }
         }
-        this.num.text = ((int)(this.amount.value * 100) + "%").ToString();
+        this.num.text = (int)(this.amount.value * 100) + "%";
 
     }
     #endregion

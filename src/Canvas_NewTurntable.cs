@@ -173,7 +173,7 @@ public class Canvas_NewTurntable : BaseUI
                 }
                 else
                 {
-                    ExchangeAward.Instance.showAward((int)mRewardTurntableInfo.itemID, mRewardTurntableInfo.itemCount);
+                    ExchangeAward.Instance.showAward(mRewardTurntableInfo.itemID, mRewardTurntableInfo.itemCount);
                 }
             }
 

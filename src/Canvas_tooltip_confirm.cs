@@ -154,7 +154,7 @@ public class Canvas_tooltip_confirm : BaseUI
         else if (StaticData.tooltipType == 4)
         {
             CalculateTotalCoin.addMagicOrCoin(0, -200);
-            CalculateTotalCoin.addMagicOrCoin(1, (short)10);
+            CalculateTotalCoin.addMagicOrCoin(1, 10);
             GAStats.Instance.SendEvent("Buy", "Buyclick", "buyMagicCoinEd");
         }
         else if (StaticData.tooltipType == 5)

@@ -116,7 +116,7 @@ public class ExchangeAward : MonoBehaviour
         {
             return;
         }
-        GameObject hint = (GameObject)Instantiate(Resources.Load<GameObject>("Prefabs/CoinHint"));
+        GameObject hint = Instantiate(Resources.Load<GameObject>("Prefabs/CoinHint"));
         hint.transform.SetParent(Canvas_GameUI.Instance.transform, false);
         hint.GetComponent<AutoHide>().Initialize(number);
         hint.GetComponent<AutoHide>().IsMove = true;
@@ -160,7 +160,7 @@ public class ExchangeAward : MonoBehaviour
         {
             return;
         }
-        mThankYouReward = (GameObject)Instantiate(Resources.Load<GameObject>("Prefabs/" + ObjectName._ThankYouReward));
+        mThankYouReward = Instantiate(Resources.Load<GameObject>("Prefabs/" + ObjectName._ThankYouReward));
         mThankYouReward.transform.SetParent(Canvas_GameUI.Instance.transform, false);
         mThankYouReward.GetComponent<GainThankYouReward>().Type = Random.Range(1, 3);
     }

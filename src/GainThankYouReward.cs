@@ -16,7 +16,7 @@ public class GainThankYouReward : MonoBehaviour
 
     private int type;//1-coin,2-magicCoin
 
-    public UnityEngine.Sprite magicCoin_sprite;//图标
+    public Sprite magicCoin_sprite;//图标
 
     /// <summary>
     /// Write-only, and the click handler branches on it, so it must be set before the button is
@@ -56,13 +56,13 @@ public class GainThankYouReward : MonoBehaviour
             MissionManager.Instance.TouchMissionItem(MissionItem.MissionTarget.LoveYou, 1);
             // The first argument selects the currency: 0 for coins here and 1 for magic coins
             // below.
-            CalculateTotalCoin.addMagicOrCoin((short)0, (short)count);
+            CalculateTotalCoin.addMagicOrCoin(0, (short)count);
             GAStats.Instance.SendEvent("button", "mainmenu", "tap me");
         }
         else  if (type == 2)
         {
             MissionManager.Instance.TouchMissionItem(MissionItem.MissionTarget.LoveYou, 1);
-            CalculateTotalCoin.addMagicOrCoin((short)1, (short)count);
+            CalculateTotalCoin.addMagicOrCoin(1, (short)count);
             GAStats.Instance.SendEvent("button", "mainmenu", "tapmemagic");
             AdSdk.Instance.showFullAd("ThinkYouReward", false);
         }
@@ -74,17 +74,15 @@ public class GainThankYouReward : MonoBehaviour
     /// </summary>
     private void ShowCoinHint(int count)
     {
-        GameObject objCoin = null;
-            objCoin = Instantiate(gameobjectCoinHint) as GameObject;
+        GameObject objCoin = Instantiate(gameobjectCoinHint);
         // The hint is parented to the button's parent and keeps local coordinates, so it appears
         // where the button was.
-        objCoin.transform.SetParent(transform.parent.transform, false);
-        objCoin.transform.localPosition = transform.transform.localPosition;
-        objCoin.transform.localScale = new Vector3(0.4f, 0.4f, 00);
+        objCoin.transform.SetParent(transform.parent, false);
+        objCoin.transform.localPosition = transform.localPosition;
+        objCoin.transform.localScale = new Vector3(0.4f, 0.4f, 0);
         if (type==2)
         {
-            Image imagedd = objCoin.GetComponent<Image>();
-            imagedd.sprite = magicCoin_sprite;
+            objCoin.GetComponent<Image>().sprite = magicCoin_sprite;
         }
         AutoHide script = objCoin.GetComponent<AutoHide>();
         script.Initialize(count);

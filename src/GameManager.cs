@@ -173,7 +173,7 @@ public class GameManager : MonoBehaviour
         {
             go.GetComponent<Rigidbody>().isKinematic = true;
             go.name = _myGameObject.name;
-            go.transform.position = _myGameObject.pos + new Vector3(0, 0, 0);
+            go.transform.position = _myGameObject.pos;
             go.transform.localEulerAngles = _myGameObject.qua;
             go.GetComponent<Rigidbody>().isKinematic = false;
         }
@@ -229,8 +229,7 @@ public class GameManager : MonoBehaviour
                         {
                             SaveData.Instance.CreateCoin(tran);
                             indexA++;
-                            float num = 0.5f + 0.5f * (float)indexA / (float)count;
-                            Canvas_Loading.Instance.SetProcess(num);
+                            Canvas_Loading.Instance.SetProcess(0.5f + 0.5f * indexA / count);
                         }
                     }
                 }

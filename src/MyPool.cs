@@ -32,7 +32,7 @@ public static class MyPool
                 listener.Failure();
                 return;
             }
-            go = (GameObject)Object.Instantiate(prefab);
+            go = Object.Instantiate(prefab);
             if (list == null)
             {
                 list = new List<GameObject>();

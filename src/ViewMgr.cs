@@ -54,7 +54,7 @@ public class ViewMgr
                 }
                 yield break;
             }
-            GameObject go = (GameObject)Object.Instantiate(prefab);
+            GameObject go = Object.Instantiate(prefab);
             go.name = name;
             if (parent != null)
             {
