@@ -20,7 +20,7 @@ public class Basket : MonoBehaviour
 
     private int shakeType;
 
-    private int temp = 1;
+    private int direction = 1;
 
     private float offsetX = 2.3f;
     #endregion
@@ -99,14 +99,14 @@ public class Basket : MonoBehaviour
         {
             return;
         }
-        this.m_transform.position = new Vector3(this.m_transform.position.x + this.temp * Time.deltaTime * 0.5f, this.m_transform.position.y, this.m_transform.position.z);
+        this.m_transform.position = new Vector3(this.m_transform.position.x + this.direction * Time.deltaTime * 0.5f, this.m_transform.position.y, this.m_transform.position.z);
         if (this.m_transform.position.x >= offsetX + 0.4f)
         {
-            this.temp = -1;
+            this.direction = -1;
         }
         if (this.m_transform.position.x <= -offsetX)
         {
-            this.temp = 1;
+            this.direction = 1;
         }
     }
 

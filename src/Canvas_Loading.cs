@@ -25,7 +25,7 @@ public class Canvas_Loading : BaseUI
 
     private bool _loadingComplete = false;
 
-    private float _temp;
+    private float _step;
 
     private float _offset = 0.02f;
 
@@ -177,8 +177,8 @@ public class Canvas_Loading : BaseUI
       
     private void SliderAnim()
     {
-            this._temp = UnityEngine.Random.Range(1, 4) * this._offset;
-        if ((this._temp + this._toValue) > 0.99f)
+            this._step = UnityEngine.Random.Range(1, 4) * this._offset;
+        if ((this._step + this._toValue) > 0.99f)
         {
             this.CancelInvoke("SliderAnim");
 		        if (UnityEngine.Random.Range(0,2) ==  0)
@@ -191,7 +191,7 @@ public class Canvas_Loading : BaseUI
         }
 		else
 		{
-            this._toValue += this._temp;
+            this._toValue += this._step;
         }
     }
     void Update()

@@ -214,22 +214,22 @@ public class GameManager : MonoBehaviour
                 Canvas_Loading.Instance.SetProcess(0.5f);
                 StaticData.currentGameState = StaticData.GameState.GameUI;
 
-                List<Assets.Standard_Assets.SavePos> list_meteor = SaveData.Instance.LoadPosList("pos");
-                int count = list_meteor != null ? list_meteor.Count : 0;
-                int indexA = 0;
-                if (list_meteor == null || list_meteor.Count == 0)
+                List<Assets.Standard_Assets.SavePos> savedPosList = SaveData.Instance.LoadPosList("pos");
+                int count = savedPosList != null ? savedPosList.Count : 0;
+                int restoredCount = 0;
+                if (savedPosList == null || savedPosList.Count == 0)
                 {
                     SaveData.Instance.CreateCoinStart();
                 }
                 else {
-                    foreach (Assets.Standard_Assets.SavePos tran in list_meteor)
+                    foreach (Assets.Standard_Assets.SavePos savedPos in savedPosList)
                     {
                         //世界模型不显示
-                        if (tran.objectName != "Pebble_1")
+                        if (savedPos.objectName != "Pebble_1")
                         {
-                            SaveData.Instance.CreateCoin(tran);
-                            indexA++;
-                            Canvas_Loading.Instance.SetProcess(0.5f + 0.5f * indexA / count);
+                            SaveData.Instance.CreateCoin(savedPos);
+                            restoredCount++;
+                            Canvas_Loading.Instance.SetProcess(0.5f + 0.5f * restoredCount / count);
                         }
                     }
                 }

@@ -17,8 +17,8 @@ public class PrestrainManager : MonoBehaviour
 {
     int cointType;
     static PrestrainManager mInstance; //PrestrainManager实例引用
-    public List<GameObject> coin_lList = new List<GameObject>();
-    public List<GameObject> coin_lList1 = new List<GameObject>();
+    public List<GameObject> coin1List = new List<GameObject>();
+    public List<GameObject> coinList = new List<GameObject>();
     public List<GameObject> DaoJuList = new List<GameObject>();
     private bool isTwo;//用来创建第二次的游戏内容
     /// <summary>
@@ -195,16 +195,16 @@ public class PrestrainManager : MonoBehaviour
     void ClearAll()
     {
         // Walks backwards so that RemoveAt never shifts an entry not yet visited.
-        for (int i = coin_lList.Count - 1; i >= 0; i--)
+        for (int i = coin1List.Count - 1; i >= 0; i--)
         {
-            MyPool.ReturnObject(coin_lList[i]);
-            coin_lList.RemoveAt(i);
+            MyPool.ReturnObject(coin1List[i]);
+            coin1List.RemoveAt(i);
         }
 
-        for (int i = coin_lList1.Count - 1; i >= 0; i--)
+        for (int i = coinList.Count - 1; i >= 0; i--)
         {
-            MyPool.ReturnObject(coin_lList1[i]);
-            coin_lList1.RemoveAt(i);
+            MyPool.ReturnObject(coinList[i]);
+            coinList.RemoveAt(i);
         }
 
         for (int i = DaoJuList.Count - 1; i >= 0; i--)
@@ -217,8 +217,8 @@ public class PrestrainManager : MonoBehaviour
     void waiteTime()
     {
 
-        coin_lList.Clear();
-        coin_lList1.Clear();
+        coin1List.Clear();
+        coinList.Clear();
         DaoJuList.Clear();
 
 
@@ -269,11 +269,11 @@ public class PrestrainManager : MonoBehaviour
             // load succeeds.
             if (type == 1)
             {
-                PrestrainManager.Instance.coin_lList.Add(go);
+                PrestrainManager.Instance.coin1List.Add(go);
             }
             else if (type == 2)
             {
-                PrestrainManager.Instance.coin_lList1.Add(go);
+                PrestrainManager.Instance.coinList.Add(go);
             }
             else if (type == 3)
             {
