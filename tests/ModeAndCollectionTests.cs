@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-/// <summary>J12 modes, J13 collections, J14 lucky wheel.</summary>
+/// <summary>Modes, collections, lucky wheel.</summary>
 public class ModeAndCollectionTests : GameTest
 {
     [Fact]

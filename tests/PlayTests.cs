@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>J3 drop, J4 catch, J5 lost, J17 levels.</summary>
+/// <summary>Drop, catch, lost, levels.</summary>
 public class PlayTests : GameTest
 {
     private static GameObject Newest(string name)

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>J8 wall, J9 push, J10 basket, J11 shop, and the confirm dialog's paths.</summary>
+/// <summary>Wall, push, basket, shop, and the confirm dialog's paths.</summary>
 public class PropTests : GameTest
 {
     private static bool WallIsUp

@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using Xunit;
 
-/// <summary>J15 online reward, J16 thank-you reward, J19 settings, J20 quit, J21 shake, J22 missions, J23 daily login.</summary>
+/// <summary>Online reward, thank-you reward, settings, quit, shake, missions, daily login.</summary>
 public class RewardAndSettingTests : GameTest
 {
     private string OutputSince(int start)

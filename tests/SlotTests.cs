@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>J6 slot machine, J7 award wheel, and the bonus cooldowns the slot's prizes rest on.</summary>
+/// <summary>Slot machine, award wheel, and the bonus cooldowns the slot's prizes rest on.</summary>
 public class SlotTests : GameTest
 {
     [Fact]

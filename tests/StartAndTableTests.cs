@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>J1 start, J2 table kept, J18 free coins, J24 timed drops.</summary>
+/// <summary>Start, table kept, free coins, timed drops.</summary>
 public class StartAndTableTests : GameTest
 {
     [Fact]
